@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// This class has no members and is not used by the code here.
+/// </summary>
+public class Cpopup  {
+}

@@ -1,0 +1,13 @@
+/*
+ * A wrapper that hands a JSON string to JSONNode.Parse.
+ */
+namespace SimpleJSON
+{
+	public static class JSON
+	{
+		public static JSONNode Parse(string aJSON)
+		{
+			return JSONNode.Parse(aJSON);
+		}
+	}
+}
