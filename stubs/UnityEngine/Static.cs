@@ -63,12 +63,16 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, Spanish = 34, Unknown = 42 }
+
 	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
 	public static class Application {
 		public static int targetFrameRate;
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
+		/// <summary>The device language: English here.</summary>
+		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static string version = "1.0";
 		public static bool isPlaying { get { return true; } }
 		/// <summary>The data folder, from the setting GAME_DATA_DIR (the host sets it).</summary>
