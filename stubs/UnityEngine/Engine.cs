@@ -88,7 +88,7 @@ namespace UnityEngine {
 		internal static object Create(Type type) { return Activator.CreateInstance(type, true); }
 
 		// ---- components ----
-		internal static Component AddComponent(GameObject go, Type type) {
+		internal static Component AddComponent(GameObject go, Type type, bool fill = true) {
 			if (typeof(Transform).IsAssignableFrom(type)) {
 				if (type.IsInstanceOfType(go.m_transform)) return go.m_transform;
 				Transform old = go.m_transform, t = (Transform)Create(type);
@@ -103,7 +103,7 @@ namespace UnityEngine {
 			}
 			Component comp = (Component)Create(type);
 			go.Attach(comp);
-			FillPlaceholders(comp);
+			if (fill) FillPlaceholders(comp);
 			MonoBehaviour mb = comp as MonoBehaviour;
 			if (mb != null) {
 				behaviours.Add(mb);
@@ -457,7 +457,8 @@ namespace UnityEngine {
 			foreach (Transform ch in g.transform.children) ch.gameObject.GetComponentsInChildrenAll(list);
 		}
 
-		internal static IEnumerable<T> SceneComponentsOf<T>() where T : Component {
+		/// <summary>The live components of that type in the scene.</summary>
+		public static IEnumerable<T> SceneComponentsOf<T>() where T : Component {
 			foreach (Component c in SceneComponents()) if (c is T) yield return (T)c;
 		}
 	}
