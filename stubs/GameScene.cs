@@ -21,7 +21,7 @@ public static class GameScene {
 		GameObject events = Obj("EventSystem", null, "EventSystem");
 		GameObject webview = Obj("WebviewManager", null, "WebviewManager");
 		GameObject backend = Obj("BackendlessManager", null, "BackendlessManager");
-		Set(backend, "BackendlessManager.url", server + "/cross");
+		Set(backend, "BackendlessManager.url", server + GameServer.partnersPath);
 		GameObject admob = Obj("GoogleAdMob", null, "GoogleAdMob");
 		Stadium();
 
@@ -34,7 +34,7 @@ public static class GameScene {
 			GameObject p = i == 2 ? Prefab("popCanvas_2", "pop", "Canvas", "CpopCanvas", "Coupon") : Prefab("popCanvas_" + i, "pop", "Canvas", "CpopCanvas");
 			pops[i] = p.GetComponent<Canvas>();
 		}
-		Set(pops[2].gameObject, "Coupon.url", server + "/coupon");
+		Set(pops[2].gameObject, "Coupon.url", server + GameServer.couponPath);
 
 		GameObject sc = Obj("SceneController", "sceneCnt", "CsceneController", "SocialTestScript", "AudioSource", "InappManager");
 		Set(sc, "CsceneController.pf_infoScene", info.transform);
