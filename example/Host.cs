@@ -14,7 +14,7 @@ public static class Host {
 	public static void Start(string dataDir = null, int? seed = null) {
 		if (dataDir != null) Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
 		Engine.Reset();
-		typeof(CgameData).GetField("data", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(CgameData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		ResetSingletons();
 		if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
 		Screen.width = 1366;
