@@ -270,6 +270,9 @@ public class CspinMode : MovieClipOverlayCameraBehaviour {
 			mClear();
 			mScenenCnr.gotoTitleFromMini();
 		}else{
+			// A result panel or gold popup may have turned input off; the menu takes it again.
+			enableMouse = true;
+			enableTouch = true;
 			mScenenCnr.clearCanvas();
 			gameState = 0;
 			cm.clear();

@@ -35,10 +35,14 @@ public static class GameScene {
 			pops[i] = p.GetComponent<Canvas>();
 		}
 		Set(pops[2].gameObject, "Coupon.url", server + GameServer.couponPath);
+		// The mini game: its menu and round on one object, its result panel a popup.
+		GameObject mini = Prefab("pf_mini", null, "CspinMode", "Cmini", "AudioSource");
+		Set(mini, "CspinMode.resCanvas", Prefab("resCanvas", "pop", "Canvas", "CbatResCanvas").GetComponent<Canvas>());
 
 		GameObject sc = Obj("SceneController", "sceneCnt", "CsceneController", "SocialTestScript", "AudioSource", "InappManager");
 		Set(sc, "CsceneController.pf_infoScene", info.transform);
 		Set(sc, "CsceneController.pf_gameScene", game.transform);
+		Set(sc, "CsceneController.pf_mini", mini.transform);
 		Set(sc, "CsceneController.popCanvas", pops);
 		Set(sc, "CsceneController.inapp", sc.GetComponent(Engine.FindType("InappManager")));
 
