@@ -104,10 +104,11 @@ public class CgameLanguage {
 		"STAMINA SHOP",
 		"INFINITE"
 	};
-	// Sharing: three playoff rounds won, the word after the league name, the message to friends.
+	// Sharing: playoffs reached, division series won, world series reached; the word after the
+	// league name, the message to friends.
 	public string[] sng_pop=new string[]{
+		"Playoffs reached!",
 		"Division series won!",
-		"League championship won!",
 		"World series reached!",
 		"LEAGUE",
 		"Pitch, bat and climb from the Rookie league to the Majors. Play with me!"

@@ -1224,6 +1224,7 @@ public class Cinfo : MonoBehaviour {
 		if(gConfig.gameResult[0]==4) {
 			calEnemyTeam();
 			gConfig.setResult(2,0);
+			initMyLeagueTeam();
 		}
 		else if(gConfig.gameResult[0]==1){
 			specialRank=true;
@@ -2043,7 +2044,7 @@ public class Cinfo : MonoBehaviour {
 			}
 			
 			teamB[0]=gConfig.curUniform;
-			teamB[1]=dTeamB[0];
+			teamB[1]=gConfig.enemyID;
 		}
 		
 		string[] tNames=new string[]{string.Empty,string.Empty,string.Empty,string.Empty};
@@ -2072,13 +2073,13 @@ public class Cinfo : MonoBehaviour {
 		if(lang==2){
 			gText=((int)gConfig.gameNums[titleIdx]).ToString()+" 전 "+((int)winGames).ToString()+" 승제";
 		}
-		else if(lang==2){
+		else if(lang==3){
 			gText=((int)winGames).ToString()+" ゲームに勝つください";
 		}
-		else if(lang==2){
+		else if(lang==4){
 			gText="贏了 "+((int)winGames).ToString()+" 場";
 		}
-		else if(lang==2){
+		else if(lang==5){
 			gText="Gana "+ ((int)winGames).ToString()+" juegos";
 		}
 		else{

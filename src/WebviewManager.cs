@@ -72,7 +72,7 @@ public class WebviewManager : Singleton<WebviewManager>
     {
         // The close callback runs before the view's GameObject is destroyed, matching the "-1"
         // path in the message handler.
-        if (Application.platform == RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Escape))
+        if (webViewObject != null && Application.platform == RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Escape))
         {
             if (onWebviewCloseCallback != null)
             {

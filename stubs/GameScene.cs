@@ -27,6 +27,13 @@ public static class GameScene {
 
 		// Prefabs the scene controller instantiates.
 		GameObject info = Prefab("pf_infoScene", "info", "Cinfo", "AudioSource");
+		// The lobby's popups and overlays (the lobby's own canvas, the shop and the team pick are not).
+		foreach (string pop in new[] { "promoPopCanvas:CpromoCanvas", "demoPopCanvas:CpromoCanvas", "iapCanvas:CiapCanvas",
+			"staminaCanvas:CstaminaCanvas", "helpCanvas:ChelpCanvas", "matchCanvas:CmatchCanvas", "achieveCanvas:CachieveCanvas",
+			"sharedCanvas:CshareCanvas", "miCanvas:CmissionCanvas" }) {
+			string[] p = pop.Split(':');
+			Set(info, "Cinfo." + p[0], Prefab(p[0], "pop", "Canvas", p[1]).GetComponent<Canvas>());
+		}
 		GameObject game = Prefab("pf_gameScene", null, "-Cmode_1", "-Cmode_2", "-Cmode_4", "-Cmode_5", "-Cmode_6",
 			"-Csluger", "-CbatMode", "Ccontainer", "AudioSource");
 		var pops = new Canvas[6];
@@ -41,6 +48,7 @@ public static class GameScene {
 		Set(sc, "CsceneController.pf_gameScene", game.transform);
 		Set(sc, "CsceneController.popCanvas", pops);
 		Set(sc, "CsceneController.inapp", sc.GetComponent(Engine.FindType("InappManager")));
+		Set(sc, "CsceneController.pf_loading", Prefab("pf_loading", "pop", "Canvas").GetComponent<Canvas>());
 
 		foreach (Component c in toFill) Engine.FillPlaceholders(c);
 		toFill.Clear();

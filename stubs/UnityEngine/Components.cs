@@ -35,10 +35,11 @@ namespace UnityEngine {
 	// ---- rendering ----
 	public class Renderer : Component {
 		public bool enabled = true;
-		public Material[] sharedMaterials = { new Material() };
+		/// <summary>Null until the renderer is created; then blank materials like other placeholder arrays.</summary>
+		public Material[] sharedMaterials;
 		public Material sharedMaterial {
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { if (sharedMaterials.Length == 0) sharedMaterials = new Material[1]; sharedMaterials[0] = value; }
+			get { return sharedMaterials != null && sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+			set { if (sharedMaterials == null || sharedMaterials.Length == 0) sharedMaterials = new Material[1]; sharedMaterials[0] = value; }
 		}
 		public Material material {
 			get { if (sharedMaterial == null) sharedMaterial = new Material(); return sharedMaterial; }
