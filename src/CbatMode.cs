@@ -174,9 +174,9 @@ public class CbatMode : Csluger {
 			// batOpens[id]==1 means the league is unlocked. lgName is indexed by id, so the ids
 			// used here must stay within its three entries.
 			if(ops[id]==1) {
-				mState					= 1;
-
 				bStep					= id;
+				initBatData();
+				mState					= 1;
 
 				cbm.gameObject.SetActive(false);
 				cUI.gameObject.SetActive(true);

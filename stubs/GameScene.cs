@@ -42,6 +42,7 @@ public static class GameScene {
 		Set(sc, "CsceneController.popCanvas", pops);
 		Set(sc, "CsceneController.inapp", sc.GetComponent(Engine.FindType("InappManager")));
 
+		BattingParts(game);
 		foreach (Component c in toFill) Engine.FillPlaceholders(c);
 		toFill.Clear();
 		foreach (GameObject g in new[] { cam, events, webview, backend, admob, sc }) g.SetActive(true);
@@ -81,6 +82,37 @@ public static class GameScene {
 		BoxCollider b = g.AddComponent<BoxCollider>();
 		b.size = size;
 		b.isTrigger = trigger;
+	}
+
+	/// <summary>Prefabs of the game scene the batting code depends on.</summary>
+	static void BattingParts(GameObject game) {
+		// The batter's body carries the uniform [0] and face [1] materials.
+		Component batter = Engine.AddComponent(Part(game, "Ccontainer.zuza_pf", null), Engine.FindType("Cplayer"));
+		Transform body = (Transform)batter.GetType().GetField("myBody").GetValue(batter);
+		body.gameObject.AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
+		// The ball, tagged "ball" (the target rings look for it), with its collider.
+		Part(game, "Ccontainer.myBall", "ball").AddComponent<SphereCollider>().radius = 0.07f;
+		// The target ring: Ccircle with a trigger collider across its face.
+		GameObject ring = Part(game, "CbatMode.mTarget", null);
+		Engine.AddComponent(ring, Engine.FindType("Ccircle"));
+		BoxCollider face = ring.AddComponent<BoxCollider>();
+		face.size = new Vector3(10, 10, 1);
+		face.isTrigger = true;
+		// The result panel is a popup: leaving the mode clears it with the others.
+		Part(game, "Cmode_6.trResCanvas", "pop");
+	}
+
+	/// <summary>A prefab the code instantiates from a field: a placeholder asset (it holds what the
+	/// code asks of it), not in the scene.</summary>
+	static GameObject Part(GameObject owner, string typeDotField, string tag) {
+		string[] p = typeDotField.Split('.');
+		Component c = owner.GetComponent(Engine.FindType(p[0]));
+		FieldInfo f = c.GetType().GetField(p[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		GameObject g = (GameObject)Engine.Placeholder(typeof(GameObject), p[1], null);
+		g.isAsset = true;
+		if (tag != null) g.tag = tag;
+		f.SetValue(c, g.GetComponent(f.FieldType));
+		return g;
 	}
 
 	/// <summary>A scene object, inactive until Load has set its values. "-Type" adds it disabled.</summary>
