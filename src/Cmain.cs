@@ -1982,8 +1982,9 @@ public class Cmain : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Ends a play. When runners were spawned, baseArr is rebuilt from who is alive: slot 3 can be
-    /// set for a runner who reached home. Only the batter's own result is shown and counted.
+    /// Ends a play. When runners were spawned, baseArr is rebuilt from who is alive; a runner who
+    /// reached home has already scored, so slot 3 is cleared. Only the batter's own result is shown
+    /// and counted.
     /// </summary>
     public virtual IEnumerator procEnd(float wTime)
     {
@@ -2027,6 +2028,7 @@ public class Cmain : MonoBehaviour {
                     
                 }
             }
+            gConfig.baseArr[3]=0;
             gameUI.displayBase();
             for(int i=0;i<subiArr.Count;i++)
             {

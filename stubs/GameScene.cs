@@ -29,6 +29,20 @@ public static class GameScene {
 		GameObject info = Prefab("pf_infoScene", "info", "Cinfo", "AudioSource");
 		GameObject game = Prefab("pf_gameScene", null, "-Cmode_1", "-Cmode_2", "-Cmode_4", "-Cmode_5", "-Cmode_6",
 			"-Csluger", "-CbatMode", "Ccontainer", "AudioSource");
+		// The match's prefabs that carried more than the code asks of them: the batter's and the
+		// runners' body collider (tag "taza", the pitched ball can hit it) and the canvases tagged
+		// "pop" that clearCanvas and removeScoreCanvas take down (pause, mission, tutorial tips).
+		GameObject batter = Prefab("zuza_pf", "taza", "Cplayer", "BoxCollider");
+		BoxCollider body = batter.GetComponent<BoxCollider>();
+		body.center = new Vector3(0, 1.7f, 0);
+		body.size = new Vector3(1.2f, 3.4f, 1.2f);
+		Set(game, "Ccontainer.zuza_pf", batter.transform);
+		Set(game, "Ccontainer.scoreCanvas", Prefab("scoreCanvas", "pop", "Canvas", "CscoreCanvas").GetComponent<Canvas>());
+		Set(game, "Ccontainer.pauseCanvas", Prefab("pauseCanvas", "pop", "Canvas", "CpopCanvas").GetComponent<Canvas>());
+		Set(game, "Ccontainer.missionCanvas", Prefab("missionCanvas", "pop", "Canvas", "CmissionCanvas").GetComponent<Canvas>());
+		Canvas tuto = Prefab("tutoCanvas", "pop", "Canvas", "CtutoCanvas").GetComponent<Canvas>();
+		Set(game, "Cmode_1.tutoCanvas", tuto);
+		Set(game, "Csluger.tutoCanvas", tuto);
 		var pops = new Canvas[6];
 		for (int i = 0; i < pops.Length; i++) {
 			GameObject p = i == 2 ? Prefab("popCanvas_2", "pop", "Canvas", "CpopCanvas", "Coupon") : Prefab("popCanvas_" + i, "pop", "Canvas", "CpopCanvas");
@@ -44,6 +58,7 @@ public static class GameScene {
 
 		foreach (Component c in toFill) Engine.FillPlaceholders(c);
 		toFill.Clear();
+		((Component)Get(game, "Ccontainer.myBall")).gameObject.tag = "ball";
 		foreach (GameObject g in new[] { cam, events, webview, backend, admob, sc }) g.SetActive(true);
 	}
 
@@ -110,5 +125,11 @@ public static class GameScene {
 		string[] p = typeDotField.Split('.');
 		Component c = g.GetComponent(Engine.FindType(p[0]));
 		c.GetType().GetField(p[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
+	}
+
+	static object Get(GameObject g, string typeDotField) {
+		string[] p = typeDotField.Split('.');
+		Component c = g.GetComponent(Engine.FindType(p[0]));
+		return c.GetType().GetField(p[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
 	}
 }

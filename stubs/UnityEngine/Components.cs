@@ -35,10 +35,12 @@ namespace UnityEngine {
 	// ---- rendering ----
 	public class Renderer : Component {
 		public bool enabled = true;
-		public Material[] sharedMaterials = { new Material() };
+		/// <summary>The missing mesh's material slots: blank materials fill them when the renderer is
+		/// created, as for any placeholder array.</summary>
+		public Material[] sharedMaterials;
 		public Material sharedMaterial {
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { if (sharedMaterials.Length == 0) sharedMaterials = new Material[1]; sharedMaterials[0] = value; }
+			get { return sharedMaterials != null && sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
+			set { if (sharedMaterials == null || sharedMaterials.Length == 0) sharedMaterials = new Material[1]; sharedMaterials[0] = value; }
 		}
 		public Material material {
 			get { if (sharedMaterial == null) sharedMaterial = new Material(); return sharedMaterial; }
