@@ -36,6 +36,20 @@ public static class GameScene {
 		}
 		GameObject game = Prefab("pf_gameScene", null, "-Cmode_1", "-Cmode_2", "-Cmode_4", "-Cmode_5", "-Cmode_6",
 			"-Csluger", "-CbatMode", "Ccontainer", "AudioSource");
+		// The match's prefabs that carried more than the code asks of them: the batter's and the
+		// runners' body collider (tag "taza", the pitched ball can hit it) and the canvases tagged
+		// "pop" that clearCanvas and removeScoreCanvas take down (pause, mission, tutorial tips).
+		GameObject batter = Prefab("zuza_pf", "taza", "Cplayer", "BoxCollider");
+		BoxCollider body = batter.GetComponent<BoxCollider>();
+		body.center = new Vector3(0, 1.7f, 0);
+		body.size = new Vector3(1.2f, 3.4f, 1.2f);
+		Set(game, "Ccontainer.zuza_pf", batter.transform);
+		Set(game, "Ccontainer.scoreCanvas", Prefab("scoreCanvas", "pop", "Canvas", "CscoreCanvas").GetComponent<Canvas>());
+		Set(game, "Ccontainer.pauseCanvas", Prefab("pauseCanvas", "pop", "Canvas", "CpopCanvas").GetComponent<Canvas>());
+		Set(game, "Ccontainer.missionCanvas", Prefab("missionCanvas", "pop", "Canvas", "CmissionCanvas").GetComponent<Canvas>());
+		Canvas tuto = Prefab("tutoCanvas", "pop", "Canvas", "CtutoCanvas").GetComponent<Canvas>();
+		Set(game, "Cmode_1.tutoCanvas", tuto);
+		Set(game, "Csluger.tutoCanvas", tuto);
 		var pops = new Canvas[6];
 		for (int i = 0; i < pops.Length; i++) {
 			GameObject p = i == 2 ? Prefab("popCanvas_2", "pop", "Canvas", "CpopCanvas", "Coupon") : Prefab("popCanvas_" + i, "pop", "Canvas", "CpopCanvas");
@@ -98,33 +112,18 @@ public static class GameScene {
 
 	/// <summary>Prefabs of the game scene the batting code depends on.</summary>
 	static void BattingParts(GameObject game) {
-		// The batter's body carries the uniform [0] and face [1] materials.
-		Component batter = Engine.AddComponent(Part(game, "Ccontainer.zuza_pf", null), Engine.FindType("Cplayer"));
-		Transform body = (Transform)batter.GetType().GetField("myBody").GetValue(batter);
-		body.gameObject.AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
 		// The ball, tagged "ball" (the target rings look for it), with its collider.
-		Part(game, "Ccontainer.myBall", "ball").AddComponent<SphereCollider>().radius = 0.07f;
+		GameObject ball = Prefab("myBall", "ball", "SphereCollider");
+		ball.GetComponent<SphereCollider>().radius = 0.07f;
+		Set(game, "Ccontainer.myBall", ball.transform);
 		// The target ring: Ccircle with a trigger collider across its face.
-		GameObject ring = Part(game, "CbatMode.mTarget", null);
-		Engine.AddComponent(ring, Engine.FindType("Ccircle"));
-		BoxCollider face = ring.AddComponent<BoxCollider>();
+		GameObject ring = Prefab("mTarget", null, "Ccircle", "BoxCollider");
+		BoxCollider face = ring.GetComponent<BoxCollider>();
 		face.size = new Vector3(10, 10, 1);
 		face.isTrigger = true;
+		Set(game, "CbatMode.mTarget", ring.transform);
 		// The result panel is a popup: leaving the mode clears it with the others.
-		Part(game, "Cmode_6.trResCanvas", "pop");
-	}
-
-	/// <summary>A prefab the code instantiates from a field: a placeholder asset (it holds what the
-	/// code asks of it), not in the scene.</summary>
-	static GameObject Part(GameObject owner, string typeDotField, string tag) {
-		string[] p = typeDotField.Split('.');
-		Component c = owner.GetComponent(Engine.FindType(p[0]));
-		FieldInfo f = c.GetType().GetField(p[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		GameObject g = (GameObject)Engine.Placeholder(typeof(GameObject), p[1], null);
-		g.isAsset = true;
-		if (tag != null) g.tag = tag;
-		f.SetValue(c, g.GetComponent(f.FieldType));
-		return g;
+		Set(game, "Cmode_6.trResCanvas", Prefab("trResCanvas", "pop", "Canvas").GetComponent<Canvas>());
 	}
 
 	/// <summary>A scene object, inactive until Load has set its values. "-Type" adds it disabled.</summary>
@@ -142,10 +141,12 @@ public static class GameScene {
 		return g;
 	}
 
-	/// <summary>A prefab asset: not in the scene itself, its clones are.</summary>
+	/// <summary>A prefab asset: not in the scene itself, its clones are. Like a placeholder, it holds
+	/// what the code asks of it besides the components named.</summary>
 	static GameObject Prefab(string name, string tag, params string[] components) {
 		GameObject g = Obj(name, tag, components);
 		g.isAsset = true;
+		g.isPlaceholder = true;
 		g.SetActive(true);
 		return g;
 	}

@@ -12,6 +12,9 @@ public abstract class GameTest : IDisposable {
 
 	protected GameTest() {
 		Directory.CreateDirectory(dataDir);
+		// The Play Games account outlives a run of the game; each test starts with a new one.
+		GooglePlayGames.PlayGamesPlatform.Instance.scores.Clear();
+		GooglePlayGames.PlayGamesPlatform.Instance.achievements.Clear();
 		Host.Start(dataDir, 1);
 	}
 

@@ -35,7 +35,8 @@ namespace UnityEngine {
 	// ---- rendering ----
 	public class Renderer : Component {
 		public bool enabled = true;
-		/// <summary>Null until the renderer is created; then blank materials like other placeholder arrays.</summary>
+		/// <summary>The missing mesh's material slots: blank materials fill them when the renderer is
+		/// created, as for any placeholder array.</summary>
 		public Material[] sharedMaterials;
 		public Material sharedMaterial {
 			get { return sharedMaterials != null && sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
