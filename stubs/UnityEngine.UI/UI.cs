@@ -23,8 +23,6 @@ namespace UnityEngine.Events {
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		/// <summary>Calls the listeners there were when it began.</summary>
 		public void Invoke() {
 			foreach (UnityAction call in listeners.ToArray()) call();

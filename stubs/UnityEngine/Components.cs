@@ -7,29 +7,16 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 	// ---- assets ----
-	public class Texture : Object { public int width = 64, height = 64; }
-	public class Texture2D : Texture {
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture : Object { }
+	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 	public class Mesh : Object { }
-	public class Shader : Object { }
 	public class AudioClip : Object { public float length = 1f; }
 	public class Material : Object {
 		public Texture mainTexture;
 		public Color color = Color.white;
-		[NonSerialized] Dictionary<string, Texture> textures;
-		public Material() { }
-		public Material(Material source) { mainTexture = source.mainTexture; color = source.color; }
-		public void SetTexture(string name, Texture t) {
-			if (name == "_MainTex") mainTexture = t;
-			else (textures ?? (textures = new Dictionary<string, Texture>()))[name] = t;
-		}
-		public Texture GetTexture(string name) {
-			Texture t;
-			return name == "_MainTex" ? mainTexture : textures != null && textures.TryGetValue(name, out t) ? t : null;
-		}
+		// The game sets only the main texture by name.
+		public void SetTexture(string name, Texture t) { if (name == "_MainTex") mainTexture = t; }
 	}
 
 	// ---- rendering ----
@@ -54,27 +41,20 @@ namespace UnityEngine {
 	public static class RenderSettings {
 		public static bool fog;
 		public static Material skybox;
-		public static Color ambientLight;
 	}
 
 	// ---- audio ----
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
-		public bool mute;
-		public bool playOnAwake = true;
 		[NonSerialized] bool playing;
 		[NonSerialized] float endTime;
-		/// <summary>The last clip PlayOneShot played (nothing is heard).</summary>
-		[NonSerialized] public AudioClip lastOneShot;
 
 		public bool isPlaying { get { return playing && (loop || Time.time < endTime); } }
 		public void Play() { playing = clip != null; endTime = Time.time + (clip == null ? 0 : clip.length); }
 		public void Stop() { playing = false; }
 		public void Pause() { playing = false; }
-		public void PlayOneShot(AudioClip c) { lastOneShot = c; }
-		public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; }
+		public void PlayOneShot(AudioClip c) { }
 	}
 
 	// ---- legacy animation: any clip name plays ----
@@ -84,19 +64,13 @@ namespace UnityEngine {
 		public string name;
 		public float speed = 1f;
 		public float time;
-		public float weight = 1f;
 		public float length = 1f;
 		public bool enabled;
 		public WrapMode wrapMode;
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 	}
-
-	public class AnimationClip : Object { public float length = 1f; }
 
 	public class Animation : Behaviour {
 		public WrapMode wrapMode;
-		public AnimationClip clip;
-		public bool playAutomatically = true;
 		[NonSerialized] Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		[NonSerialized] string current;
 		[NonSerialized] float startTime = float.NegativeInfinity;
@@ -109,8 +83,6 @@ namespace UnityEngine {
 				return s;
 			}
 		}
-		/// <summary>The clip last played (shown by the host).</summary>
-		public string currentClip { get { return current; } }
 
 		bool Looping(string name) {
 			WrapMode w = this[name].wrapMode != WrapMode.Default ? this[name].wrapMode : wrapMode;
@@ -126,7 +98,7 @@ namespace UnityEngine {
 			get { Advance(); return current != null && (Looping(current) || Time.time < startTime + this[current].length); }
 		}
 		public bool IsPlaying(string name) { return isPlaying && current == name; }
-		public bool Play() { return Play(clip != null ? clip.name : current ?? "default"); }
+		public bool Play() { return Play(current ?? "default"); }
 		public bool Play(string name) {
 			queued.Clear();
 			current = name; startTime = Time.time;
@@ -138,7 +110,6 @@ namespace UnityEngine {
 		public void PlayQueued(string name) { if (isPlaying) queued.Enqueue(name); else Play(name); }
 		public void Stop() { current = null; queued.Clear(); }
 		public void Stop(string name) { if (current == name) Stop(); }
-		public void Sample() { }
 	}
 
 	// ---- Animator with IK (nothing moves; the targets are kept) ----
@@ -163,12 +134,6 @@ namespace UnityEngine {
 	// ---- camera ----
 	public class Camera : Behaviour {
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public Color backgroundColor;
 
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main {
@@ -179,12 +144,8 @@ namespace UnityEngine {
 			}
 		}
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 
-		float HalfHeight(float z) {
-			return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z;
-		}
+		float HalfHeight(float z) { return Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z; }
 		public Vector3 WorldToScreenPoint(Vector3 p) {
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			float hh = HalfHeight(local.z);
@@ -197,14 +158,6 @@ namespace UnityEngine {
 			float nx = s.x / Screen.width * 2f - 1f, ny = s.y / Screen.height * 2f - 1f;
 			Vector3 local = new Vector3(nx * hh * aspect, ny * hh, s.z);
 			return transform.position + transform.rotation * local;
-		}
-		public Vector3 WorldToViewportPoint(Vector3 p) {
-			Vector3 s = WorldToScreenPoint(p);
-			return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-		}
-		public Ray ScreenPointToRay(Vector3 s) {
-			Vector3 far = ScreenToWorldPoint(new Vector3(s.x, s.y, 1f));
-			return new Ray(transform.position, far - transform.position);
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			foreach (GameObject g in objects) { g.m_destroyed = true; foreach (Component c in g.components) c.m_destroyed = true; }
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); toDestroy.Clear(); timedDestroy.Clear();
-			printed.Clear(); frameHooks = null; fixedAccumulator = 0; quitRequested = false;
+			printed.Clear(); frameHooks = null; fixedAccumulator = 0; quitRequested = false; focusBack = false;
 			Time.Reset(); Input.Reset(); Physics.Reset();
 		}
 
@@ -338,11 +338,18 @@ namespace UnityEngine {
 				if (mb.m_started && Live(mb)) Send(mb, message);
 		}
 
-		/// <summary>OnApplicationFocus to every live script (the host's focus change).</summary>
-		public static void SendFocus(bool focus) {
+		/// <summary>OnApplicationFocus to every live script.</summary>
+		static void SendFocus(bool focus) {
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (Live(mb)) Send(mb, "OnApplicationFocus", focus);
 		}
+
+		/// <summary>The phone leaves the game for an opened page; the player comes back on the next frame.</summary>
+		internal static void LeaveForPage() {
+			SendFocus(false);
+			focusBack = true;
+		}
+		static bool focusBack;
 
 		internal static void SendCollision(GameObject g, string message, object arg) {
 			foreach (Component c in g.components.ToArray()) {
@@ -419,6 +426,7 @@ namespace UnityEngine {
 		/// <summary>One frame of 1/50 s: Start, FixedUpdate and physics, Update, coroutines, LateUpdate, Destroy.</summary>
 		public static void Step() {
 			Time.BeginFrame();
+			if (focusBack) { focusBack = false; SendFocus(true); }
 			RunStarts();
 			fixedAccumulator += Time.deltaTime;
 			float frameDelta = Time.deltaTime;

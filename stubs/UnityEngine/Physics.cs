@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public float drag;
-		public float angularDrag = 0.05f;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public RigidbodyConstraints constraints;
@@ -33,8 +32,6 @@ namespace UnityEngine {
 		}
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { sleeping = false; }
-		public void MovePosition(Vector3 p) { transform.position = p; }
 
 		/// <summary>The body's own collider; a body with none touches as a point.</summary>
 		internal Collider Shape {
@@ -50,7 +47,6 @@ namespace UnityEngine {
 	public class Collider : Component {
 		public bool isTrigger;
 		public bool enabled = true;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		/// <summary>Radius of a moving body with this shape.</summary>
 		internal virtual float Radius { get { return 0f; } }
@@ -212,25 +208,5 @@ namespace UnityEngine {
 			touching.Clear();
 			foreach (var p in stillTouching) touching.Add(p);
 		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) {
-			hit = new RaycastHit();
-			float best = float.MaxValue;
-			foreach (Collider c in Engine.SceneComponentsOf<Collider>()) {
-				float t; Vector3 n;
-				if (c.enabled && c.Sweep(ray.origin, ray.origin + ray.direction * distance, 0, out t, out n) && t * distance < best) {
-					best = t * distance;
-					hit = new RaycastHit { point = ray.GetPoint(best), normal = n, distance = best, collider = c };
-				}
-			}
-			return best < float.MaxValue;
-		}
-	}
-
-	public struct RaycastHit {
-		public Vector3 point, normal;
-		public float distance;
-		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 }

@@ -11,10 +11,8 @@ namespace UnityEngine {
 		internal const float unscaledFrameTime = 0.02f;
 		public static float time { get; private set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get { return unscaledFrameTime; } }
 		public static float fixedDeltaTime { get { return 0.02f; } set { } }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 
@@ -31,27 +29,24 @@ namespace UnityEngine {
 
 	public static class Input {
 		static Vector3 mouse;
-		static bool held, down, up;
-		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
+		static bool down, up;
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
-		public static int touchCount { get { return held ? 1 : 0; } }
 
 		// The host's side: a touch is a press, moves and a release, in screen pixels (origin bottom left).
-		public static void HostPress(float x, float y) { mouse = new Vector3(x, y, 0); held = true; down = true; }
+		public static void HostPress(float x, float y) { mouse = new Vector3(x, y, 0); down = true; }
 		public static void HostMove(float x, float y) { mouse = new Vector3(x, y, 0); }
-		public static void HostRelease(float x, float y) { mouse = new Vector3(x, y, 0); held = false; up = true; }
-		public static void HostKeyDown(KeyCode k) { keysDown.Add(k); keysHeld.Add(k); }
-		public static void HostKeyUp(KeyCode k) { keysUp.Add(k); keysHeld.Remove(k); }
+		public static void HostRelease(float x, float y) { mouse = new Vector3(x, y, 0); up = true; }
+		public static void HostKeyDown(KeyCode k) { keysDown.Add(k); }
+		public static void HostKeyUp(KeyCode k) { keysUp.Add(k); }
 
 		internal static void EndFrame() { down = false; up = false; keysDown.Clear(); keysUp.Clear(); }
-		internal static void Reset() { EndFrame(); held = false; keysHeld.Clear(); mouse = Vector3.zero; }
+		internal static void Reset() { EndFrame(); mouse = Vector3.zero; }
 	}
 
 	public static class Screen {
@@ -59,8 +54,6 @@ namespace UnityEngine {
 		public static int width = 1366;
 		public static int height = 768;
 		public static float dpi = 320f;
-		public static bool fullScreen = true;
-		public static int sleepTimeout;
 	}
 
 	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, Spanish = 34, Unknown = 42 }
@@ -70,7 +63,6 @@ namespace UnityEngine {
 	public static class Application {
 		public static int targetFrameRate;
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 		/// <summary>The device language: English here.</summary>
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static string version = "1.0";
@@ -84,7 +76,7 @@ namespace UnityEngine {
 				return dir;
 			}
 		}
-		public static void OpenURL(string url) { Engine.Print("[URL opened] " + url); }
+		public static void OpenURL(string url) { Engine.Print("[URL opened] " + url); Engine.LeaveForPage(); }
 		public static void Quit() { Engine.Print("[Application.Quit]"); Engine.quitRequested = true; }
 		public static void LoadLevel(string name) { Engine.Print("[LoadLevel] " + name); }
 	}
@@ -98,7 +90,6 @@ namespace UnityEngine {
 		public static void LogException(Exception e) { Engine.Print("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	/// <summary>Kept in a file (prefs.txt) under Application.persistentDataPath, written on each change.</summary>
@@ -133,18 +124,10 @@ namespace UnityEngine {
 			string v = Get(key); int r;
 			return v != null && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out r) ? r : defaultValue;
 		}
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) {
-			string v = Get(key); float r;
-			return v != null && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out r) ? r : defaultValue;
-		}
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key) ?? defaultValue; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save() {
 			var lines = new List<string>();
 			foreach (var kv in Values) lines.Add(Uri.EscapeDataString(kv.Key) + "=" + Uri.EscapeDataString(kv.Value));
