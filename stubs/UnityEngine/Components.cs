@@ -33,10 +33,9 @@ namespace UnityEngine {
 			get { if (sharedMaterial == null) sharedMaterial = new Material(); return sharedMaterial; }
 			set { sharedMaterial = value; }
 		}
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
 	}
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-	public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
+	public class Light : Behaviour { public float intensity = 1f; }
 	public class LensFlare : Behaviour { public float brightness = 1f; }
 	public static class RenderSettings {
 		public static bool fog;
@@ -58,7 +57,7 @@ namespace UnityEngine {
 	}
 
 	// ---- legacy animation: any clip name plays ----
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationState {
 		public string name;
@@ -109,7 +108,6 @@ namespace UnityEngine {
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void PlayQueued(string name) { if (isPlaying) queued.Enqueue(name); else Play(name); }
 		public void Stop() { current = null; queued.Clear(); }
-		public void Stop(string name) { if (current == name) Stop(); }
 	}
 
 	// ---- Animator with IK (nothing moves; the targets are kept) ----

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1 }
+	public enum RigidbodyConstraints { None = 0 }
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
@@ -21,7 +21,6 @@ namespace UnityEngine {
 		[NonSerialized] internal bool sleeping;
 		[NonSerialized] Collider point;
 
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode) {
 			sleeping = false;
@@ -30,7 +29,6 @@ namespace UnityEngine {
 			else if (mode == ForceMode.Impulse) velocity += f / mass;
 			else velocity += f;
 		}
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
 
 		/// <summary>The body's own collider; a body with none touches as a point.</summary>
@@ -134,16 +132,11 @@ namespace UnityEngine {
 	public class Collision {
 		public GameObject gameObject { get; internal set; }
 		public Collider collider { get; internal set; }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.GetComponent<Rigidbody>(); } }
-		public Transform transform { get { return gameObject.transform; } }
 		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
-	public struct LayerMask {
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-	}
+	public struct LayerMask { }
 
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);

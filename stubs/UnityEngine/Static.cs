@@ -25,7 +25,7 @@ namespace UnityEngine {
 		internal static void Reset() { time = 0; deltaTime = 0; realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Menu = 319 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public static class Input {
 		static Vector3 mouse;
@@ -56,17 +56,15 @@ namespace UnityEngine {
 		public static float dpi = 320f;
 	}
 
-	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, Spanish = 34, Unknown = 42 }
+	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, Spanish = 34 }
 
-	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum RuntimePlatform { Android = 11 }
 
 	public static class Application {
 		public static int targetFrameRate;
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		/// <summary>The device language: English here.</summary>
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-		public static string version = "1.0";
-		public static bool isPlaying { get { return true; } }
 		/// <summary>The data folder, from the setting GAME_DATA_DIR (the host sets it).</summary>
 		public static string persistentDataPath {
 			get {

@@ -9,7 +9,6 @@ namespace UnityEngine {
 	public class WWWForm {
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value)); }
-		public void AddField(string name, int value) { AddField(name, value.ToString()); }
 	}
 
 	public class WWW : IDisposable {
@@ -35,7 +34,6 @@ namespace UnityEngine {
 				text = "";
 			}
 		}
-		public Texture2D texture { get { return new Texture2D(); } }
 		public void Dispose() { }
 	}
 }
