@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 public static class GameScene {
 	static readonly List<Component> toFill = new List<Component>();
