@@ -552,12 +552,7 @@ public class CgameData {
 	/// Reset at the start of each match.
 	/// </summary>
 	public void initData() {
-		outCnt=0;
-		strikeCnt=0;
-		ballCnt=0;
-		for(int i=0;i<baseArr.Length;i++) {
-			baseArr[i]=0;
-		}
+		initInning();
 		curvePower=0;
 		perfectCnt=0;
 		isGameOver=false;
