@@ -133,9 +133,10 @@ public static class Host {
 			case "text": Type(w[1], w.Length > 2 ? line.Trim().Substring(line.Trim().IndexOf(w[1]) + w[1].Length).Trim() : ""); break;
 			case "key": Key(w.Length > 1 && w[1] == "escape" ? KeyCode.Escape : KeyCode.None); break;
 			case "drag": Drag(F(w, 1, 0), F(w, 2, 0), F(w, 3, 0), F(w, 4, 0), F(w, 5, 0.2f)); break;
+			case "web": if (w.Length > 1) { WebViewObject.HostSend(w[1]); Engine.Step(); } break;
 			case "show": foreach (string l in Show()) Console.WriteLine(l); break;
 			case "quit": return false;
-			default: Console.WriteLine("commands: wait S | tap PATH | ui Type.Method [ints] | text Type.field TEXT | key escape | drag X1 Y1 X2 Y2 [S] | show | quit"); break;
+			default: Console.WriteLine("commands: wait S | tap PATH | ui Type.Method [ints] | text Type.field TEXT | key escape | drag X1 Y1 X2 Y2 [S] | web MSG | show | quit"); break;
 		}
 		return !Engine.quitRequested;
 	}
