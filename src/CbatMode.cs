@@ -90,6 +90,7 @@ public class CbatMode : Csluger {
 		main.cpr.fireBat();
 		mState						= 1;
 		state						= -1;
+		setTargetPos();
 	}
 	//--------------------------------------------------------------------
 	//init game data 
@@ -262,9 +263,9 @@ public class CbatMode : Csluger {
 			cUI.setFireBt(false);
 		}
 
-		// Only reposition the catchable target while a game runs. With mState 0, the menu is
-		// showing.
-		if(mState!=0) {
+		// Only reposition the catchable target while a game runs. With mState 0 the menu is
+		// showing, and with mState 2 the game is over; a replay shows it again.
+		if(mState==1) {
 			setTargetPos();
 		}
 	}

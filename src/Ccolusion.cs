@@ -93,7 +93,7 @@ public class Ccolusion {
 		Vector3 uv = BP - AP;
 		Vector3 lineDir = uv;
 		lineDir.Normalize();
-		float vec =  Vector3.Dot(CP-AP, lineDir ) / lineDir.magnitude;
+		float vec =  Vector3.Dot(CP-AP, lineDir );
 		Vector3 target = AP + lineDir * vec;  
 		return target;
 	}

@@ -109,8 +109,9 @@ public class Cinfo : MonoBehaviour {
 		initInfo();
 	}
 	/// <summary>
-	/// First-run team pick. Uniform 15 is worn until the first click, and the confirm (num 0) saves
-	/// the choice and starts the lobby after a loading delay.
+	/// First-run team pick. Uniform 15 is worn until the first click, which shows team 0, and the
+	/// confirm (num 0) saves the choice (team 0 if no arrow was pressed) and starts the lobby after a
+	/// loading delay.
 	/// </summary>
 	public void makeTeamSelect(){
 		curUniform=-1;
@@ -135,7 +136,7 @@ public class Cinfo : MonoBehaviour {
 			if(num==0) {
 				Destroy(map.gameObject);
 				Destroy(mTeam.gameObject);
-				gConfig.curUniform=curUniform;
+				gConfig.curUniform=(curUniform==-1) ? 0 : curUniform;
 				gConfig.firstPlay=1;
 				sceneController.makeLoading();
 				StartCoroutine("waitAndInfo",0.3f);

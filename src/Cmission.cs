@@ -25,7 +25,7 @@ public class Cmission
 	}
 
 	/// <summary>
-	/// m_fullSO and m_missionNum are not cleared here, so they carry over between resets.
+	/// m_missionNum is not cleared here; setMission draws it.
 	/// </summary>
 	public void reset(){
 		m_deadball = 0;
@@ -34,6 +34,7 @@ public class Cmission
 		m_double = 0;		
 		m_homerun = 0;		
 		m_exellent = 0;	
+		m_fullSO = 0;
 		isMission = false;
 	}
 

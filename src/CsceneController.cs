@@ -37,8 +37,7 @@ public class CsceneController : MonoBehaviour {
 	public AudioClip s_mini;
 	
 	/// <summary>
-	/// State codes: 1 title, 2 info, 3 spin minigame, 4 mode 4, 5 mode 2, 6 mode 1, 7 mode 6. The
-	/// code never sets state to 4 or 6 as a matching pair with gameScene; playGame sets them.
+	/// State codes: 1 title, 2 info, 3 spin minigame, 4 mode 4, 5 mode 2, 6 mode 1, 7 mode 6.
 	/// </summary>
 	public int state = 1;
 	
@@ -330,7 +329,7 @@ public class CsceneController : MonoBehaviour {
 		int mod = gData.gameMode;
 		Debug.Log ("mod --------------: "+mod);
 		if( mod == 1){
-			state = 2;
+			state = 6;
 			gameScene = Instantiate(pf_gameScene) as Transform;
 			audio.Stop();
 			playLoop(s_intro);
@@ -394,6 +393,7 @@ public class CsceneController : MonoBehaviour {
 		Destroy(gameScene.gameObject);
 
 		// Team selection runs in mode 4 on a freshly instantiated game scene.
+		state = 4;
 		gData.gameMode = 4;
 		StartCoroutine("nextFrameRun");
 		audio.Stop();

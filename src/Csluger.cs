@@ -707,6 +707,10 @@ public class Csluger : MonoBehaviour {
 					main.mSndManager.playSnd(main.mSndManager.s_catch2);
 					StartCoroutine("afterStrike", 0.4f);
 				}
+				// The ball goes only at the end of the frame; a later physics step in this frame
+				// must not count it again.
+				tBall = null;
+				return;
 			}
 		}
 		Vector3 shadowP = tBall.position;

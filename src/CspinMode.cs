@@ -198,12 +198,17 @@ public class CspinMode : MovieClipOverlayCameraBehaviour {
 	}
 	
 	IEnumerator startMini(float wTime){
+		// The fee is paid: no other league can be picked until the round has started.
+		enableMouse = false;
+		enableTouch = false;
 		yield return new WaitForSeconds(wTime);
 		MovieClip menus = screen.getChildByName<MovieClip> ("menu");
 		menus.visible = false;
 		gConfig.playCnt++;
 		yield return new WaitForSeconds(0.4f);
 		gameState = 1;
+		enableMouse = true;
+		enableTouch = true;
 		cm = GetComponent<Cmini>();
 		cm.modeSet(1);
 		cm.batGold = batGold;

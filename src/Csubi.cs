@@ -197,7 +197,7 @@ public class Csubi : MonoBehaviour
     void FixedUpdate()
     {
         // Covering a base. Within 0.5 units the fielder counts as on the base and the out check
-        // runs. sID 3 reports base 1 because it covers first.
+        // runs. sID 3 reports base 1 because it covers first, and sID 100 base 0.
         if (step == 4)
         {
             Vector3 dirV = tarPos - transform.position;
@@ -216,6 +216,10 @@ public class Csubi : MonoBehaviour
                 if (sID == 3)
                 {
                     main.baseOutCheck(1);
+                }
+                else if (sID == 100)
+                {
+                    main.baseOutCheck(0);
                 }
                 else
                 {

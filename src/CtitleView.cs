@@ -252,6 +252,9 @@ public class CtitleView : MovieClipOverlayCameraBehaviour {
 	/// league, about 0.9 s after the press in total.
 	/// </summary>
 	IEnumerator closeScreen(float time) {
+		// One mode is picked: no other press is taken while the menu closes.
+		enableMouse = false;
+		enableTouch = false;
 		yield return new WaitForSeconds(time);
 		MovieClip league = mg.getChildByName<MovieClip>("league");
 		league.play ();

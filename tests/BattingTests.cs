@@ -91,6 +91,29 @@ public class BattingTests : GameTest {
 		Assert.True(feet > 300, "a short hit: " + feet);
 		Assert.Equal(feet + " ft", Dist());
 		Assert.Equal(1f, Live<CbatCanvas>().gauge.fillAmount);
+
+		// A swipe that stops on the ball's path and is held there: the ball meets the still finger.
+		for (int f = 0; !Live<CbatCanvas>().batBT.gameObject.activeSelf; f++) {
+			Assert.True(f < 1000, "the pitch never ended");
+			Engine.Step();
+		}
+		Host.Ui("CbatCanvas.btClick", 0);
+		for (int f = 0; !(bat.tBall != null && bat.tBall.position.z > 30f); f++) {
+			Assert.True(f < 300, "no pitch came");
+			Engine.Step();
+		}
+		Vector3 p0 = bat.tBall.position, v = bat.tBall.rigidbody.velocity;
+		float t = (42.5f - p0.z) / v.z;
+		Vector3 s = Camera.main.WorldToScreenPoint(p0 + v * t + 0.5f * t * t * new Vector3(0, -9.81f, 0));
+		Input.HostPress(s.x, s.y - 200);
+		for (int f = 0; f < 20 && !bat.isHit; f++) {
+			if (f < 3) Input.HostMove(s.x, s.y - 200 + 200 * (f + 1) / 3f);
+			Engine.Step();
+		}
+		Input.HostRelease(s.x, s.y);
+		Engine.Step();
+		Assert.True(bat.isHit);
+		Assert.False(float.IsNaN(bat.myCol.accuracy));
 	}
 
 	[Fact]
@@ -107,10 +130,12 @@ public class BattingTests : GameTest {
 		Assert.Equal(best + " ft", res.mText[1].text);
 		Assert.True(res.marks[0].enabled);
 		Assert.Equal(best, Data.batHighs[0]);
-		// Replay: a weaker game keeps the best.
+		Assert.Null(Live<Ccircle>());	// no ring on the game-over screen
+		// Replay: the ring is back; a weaker game keeps the best.
 		Host.Ui("CpopCanvas.mPopClick", 2);
 		Host.Wait(1);
 		Assert.Equal(1, bat.mState);
+		Assert.NotNull(Live<Ccircle>());
 		for (int i = 0; i < 3; i++) Pitch(bat, false);
 		res = Result(bat);
 		Assert.Equal("0 ft", res.mText[0].text);
@@ -132,10 +157,13 @@ public class BattingTests : GameTest {
 		Assert.Equal(new[] { 1, 1, 0 }, Data.batOpens);
 		Assert.Equal(gold + 10000, Data.goldBall);
 		Assert.Equal("Minor Unlocked", Live<CmissionCanvas>().missionDescriptionText.text);
-		// Again past 15000 ft: nothing more to unlock or pay.
-		Host.Ui("CpopCanvas.mPopClick", 2);
-		Host.Wait(1);
-		PlayPast(bat, 15000);
+		// Again past 15000 ft, in one of the next games: nothing more to unlock or pay.
+		for (int game = 0; game == 0 || bat.dPoint <= 15000; game++) {
+			Assert.True(game < 5, "no game passed 15000 ft again");
+			Host.Ui("CpopCanvas.mPopClick", 2);
+			Host.Wait(1);
+			while (bat.mState == 1) Pitch(bat, bat.dPoint <= 15000);
+		}
 		Result(bat);
 		Assert.Equal(new[] { 1, 1, 0 }, Data.batOpens);
 		Assert.Equal(gold + 10000, Data.goldBall);

@@ -45,6 +45,8 @@ public class MiniTests : GameTest {
 	public void ARoundToThreeOutsShowsTheResultAndCreditsItsGold() {
 		ToMini();
 		Assert.True(Host.Tap("screen/menu/m0"));
+		Host.Wait(0.1f);
+		Assert.False(Host.Tap("screen/menu/m0"));	// the fee is paid once
 		Host.Wait(1);
 		Assert.Equal(4900, Data.goldBall);
 		CbatResCanvas res = PlayRound();
