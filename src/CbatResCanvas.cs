@@ -40,8 +40,10 @@ public class CbatResCanvas : MonoBehaviour {
 
 	public void mPopClick (int num){
 		// The event fires before the sound, so a handler that destroys the panel still lets the
-		// sound play.
-		onPopClick(num);
+		// sound play. There may be no handler if closePop already cleared it.
+		if (onPopClick != null) {
+			onPopClick(num);
+		}
 		CgameData.instance.playBTSound();
 	}
 

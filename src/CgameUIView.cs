@@ -1029,9 +1029,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
         MovieClip tMC = stage.getChildByName<MovieClip>("sboard");
         int sub = inning - 1;
 
-        // Stops the bottom-half light of the previous inning; inning 1 is skipped because sub is 0
-        // there, so inning 0 is never reset here.
-        if (sub > 0)
+        // Stops the bottom-half light of the previous inning.
+        if (sub >= 0)
         {
             MovieClip inTMC = tMC.getChildByName<MovieClip>("inn" + (inning - 1));
             MovieClip down = inTMC.getChildByName<MovieClip>("down");
@@ -1576,8 +1575,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
     {
         MovieClip bg = new MovieClip("horiSWF/pannel.swf:bgScene2");
         bg.name = "myBG";
-        bg.scaleX = Screen.width / 256f;
-        bg.scaleY = Screen.height / 256f;
+        bg.scaleX = Screen.width / 32f;
+        bg.scaleY = Screen.height / 32f;
         bg.alpha = 0.6f;
         stage.addChild(bg);
 

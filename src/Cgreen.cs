@@ -25,7 +25,9 @@ public class Cgreen : MonoBehaviour {
     /// </summary>
     public Vector3 getGreenPos(float _time) {
         Vector3 pos = transform.position;
-        pos.x = 2.140f * Mathf.Sin((myTime + _time) * speed);
+        if (speed != 0) {
+            pos.x = 2.140f * Mathf.Sin((myTime + _time) * speed);
+        }
         return pos;
     }
 }

@@ -4012,7 +4012,7 @@ public class Cmain : MonoBehaviour {
                 // eTime is what the other runner still needs once the first out has taken
                 // spendTime.
                 float eTime=rTimeArr[i]-spendTime;
-                if(spendTime+rTime+throwInterval<eTime)
+                if(rTime+throwInterval<eTime)
                 {
                     point=SCORE_WIN;
                     break;
@@ -4609,7 +4609,7 @@ public class Cmain : MonoBehaviour {
     }
     public void changePitcher()
     {
-        gameUI.makeScoreBoard(scores,gConfig.inning,1,myName,eName);
+        gameUI.makeScoreBoard(scores,gConfig.inning,1,eName,myName);
         gameUI.boardLight(gConfig.inning,1);
         mSndManager.playSnd(mSndManager.s_score);
         isChangePitcher=true;
@@ -4654,7 +4654,7 @@ public class Cmain : MonoBehaviour {
         sceneController.hideBanner();
         if(gConfig.gameResult[0]==CgameConstant.GAME_RES_LOSTING)
         {
-            doGameOver(true);
+            doGameOver(false);
         }
         else
         {

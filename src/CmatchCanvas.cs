@@ -83,7 +83,9 @@ public class CmatchCanvas : MonoBehaviour {
 	}
 
 	public void mPopClick (int num){
-		onPopClick(num);
+		if (onPopClick != null) {
+			onPopClick(num);
+		}
 		CgameData.instance.playBTSound();
 	}
 	

@@ -726,6 +726,8 @@ public class Cmini : MovieClipOverlayCameraBehaviour {
 			} else if (result == 4) {
 				displayResult("homerun");
 				mSndManager.playSnd(mSndManager.s_homerun);
+				
+				gameGold += 4*batGold/10;
 			}
 			
 			

@@ -144,7 +144,7 @@ public class Cmode_1 : Cmain {
 			makeFrontBall();
 			gameUI.fireFinger();
 		}else{
-			Destroy(myCanvas);
+			Destroy(myCanvas.gameObject);
 			mSndManager.playSnd(mSndManager.s_tada);
 			CpopCanvas mPop = sceneController.makePop(0);
 			mPop.setTitle(gConfig.gameLanguage.tutoEnd_0[0]);

@@ -20,15 +20,13 @@ public class Cmode_6 : Cmain {
 		initSystem ();		
 		
 		ArrayList bArr = new ArrayList();
-		// Picks an opponent uniform from the 16 texture indexes with the current one removed, but
-		// loads by position n rather than the stored value, so a later index can match the
-		// player's own.
+		// Picks an opponent uniform from the 16 texture indexes with the current one removed.
 		for(int i = 0; i < 16;++i){
 			bArr.Add(i);			
 		}
 		bArr.Remove(gConfig.curUniform);
 		int n = Random.Range(0, bArr.Count);
-		Texture2D mTexture = Resources.Load ("uniform/uni_"+n) as Texture2D;
+		Texture2D mTexture = Resources.Load ("uniform/uni_"+bArr[n]) as Texture2D;
 				
 		Csubi sub = (Csubi)subiArr [ 0 ];					
 		sub.changeUniformByTexture (mTexture);

@@ -50,8 +50,10 @@ public class CpopCanvas : MonoBehaviour {
 	}
 
 	public void mPopClick(int num){
-		// This throws if nobody has subscribed, or after closePop has cleared the subscribers.
-		onPopClick (mType, num);
+		// Nobody may have subscribed, or closePop may have cleared the subscribers.
+		if (onPopClick != null) {
+			onPopClick (mType, num);
+		}
 		CgameData.instance.playBTSound ();
 	}
 

@@ -75,7 +75,9 @@ public class CpromoCanvas : MonoBehaviour {
 	}
 	
 	public void mPopClick(int num){
-		onPopClick (mType, num);
+		if (onPopClick != null) {
+			onPopClick (mType, num);
+		}
 		CgameData.instance.playBTSound ();
 	}
 	
