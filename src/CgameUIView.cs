@@ -23,7 +23,6 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 
     public virtual void initGameUI()
     {
-        ;
     }
 
     public virtual void pInfo_mouse(bool res)
@@ -391,10 +390,10 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
     {
         comonUI(2);
 
-        MovieClip score = mg.getChildByName<MovieClip>("EXP");
+        MovieClip bae = mg.getChildByName<MovieClip>("EXP");
         // Dividing screen width by biY gives the right edge in mg's unscaled coordinates, since mg
         // is scaled by biY.
-        score.x = Screen.width / biY;
+        bae.x = Screen.width / biY;
 
         dspCombo(0);
         dspExp(0, 1);
@@ -403,10 +402,10 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
         itemBT.stop();
         itemBT.visible = false;
 
-        MovieClip combo = mg.getChildByName<MovieClip>("pauseBT");
-        combo.gotoAndStop(1);
-        combo.x = Screen.width / biY;
-        CmyInstButton mB = new CmyInstButton(combo);
+        MovieClip tMC = mg.getChildByName<MovieClip>("pauseBT");
+        tMC.gotoAndStop(1);
+        tMC.x = Screen.width / biY;
+        CmyInstButton mB = new CmyInstButton(tMC);
         mB.mPress += new myHnd(this.btPress);
         mB.id = 1;
 
@@ -670,9 +669,9 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
             MovieClip score = mg.getChildByName<MovieClip>("score");
 
             MovieClip gauge = score.getChildByName<MovieClip>("gauge");
-            int num = gConfig.stamina;
+            int stamina = gConfig.stamina;
 
-            if (num < 1)
+            if (stamina < 1)
             {
                 gauge.visible = false;
             }
@@ -682,11 +681,11 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
                 // Gauge width scales stamina against maxStamina over 177 pixels, e.g. 30 of 60
                 // gives 88.5; a stamina below 1 hides the gauge instead of clipping it to zero
                 // width.
-                gauge.clipRect = new Rect(0, 0, 177f * num / gConfig.maxStamina, 32);
+                gauge.clipRect = new Rect(0, 0, 177f * stamina / gConfig.maxStamina, 32);
             }
 
             TextField tf = score.getChildByName<TextField>("txt");
-            tf.text = string.Format("{0:#,###0}", num);
+            tf.text = string.Format("{0:#,###0}", stamina);
         }
     }
 
@@ -759,10 +758,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
         TextField sTF = right.getChildByName<TextField>("strike");
         TextField pTF = right.getChildByName<TextField>("pitch");
 
-        int num = gConfig.ballCnt;
-        bTF.text = num.ToString();
-        int num2 = gConfig.strikeCnt;
-        sTF.text = num2.ToString();
+        bTF.text = gConfig.ballCnt.ToString();
+        sTF.text = gConfig.strikeCnt.ToString();
         pTF.text = main.totalPitch.ToString();
     }
 
@@ -961,10 +958,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
     public virtual void _onMission(CEvent e)
     {
         MovieClip tMC = e.target as MovieClip;
-        int color = tMC.currentFrame;
-
         // The mission popup removes itself after frame 50 of its animation.
-        if (color > 50)
+        if (tMC.currentFrame > 50)
         {
             tMC.removeEventListener("ENTER_FRAME", _onMission);
             stage.removeChild(tMC);
@@ -1144,9 +1139,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
     {
         MovieClip right = mg.getChildByName<MovieClip>("rightInfo");
 
-        int com = num + 1;
         TextField autoScoreTF = right.getChildByName<TextField>("inn");
-        autoScoreTF.text = com.ToString();
+        autoScoreTF.text = (num + 1).ToString();
     }
 
     public virtual void displayArrow(bool res)
@@ -1203,10 +1197,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
     public virtual void _onScore(CEvent e)
     {
         MovieClip tMC = e.target as MovieClip;
-        int color = tMC.currentFrame;
-
         // The floating score removes itself after frame 30.
-        if (color > 30)
+        if (tMC.currentFrame > 30)
         {
             mg.removeChild(tMC);
         }
@@ -1240,18 +1232,17 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
     }
     public virtual void displayNextInn()
     {
-        MovieClip aa = new MovieClip("horiSWF/gameUI.swf:innings");
-        MovieClip txt = aa.getChildByName<MovieClip>("mc");
+        MovieClip innMC = new MovieClip("horiSWF/gameUI.swf:innings");
+        MovieClip txt = innMC.getChildByName<MovieClip>("mc");
         TextField nTF = txt.getChildByName<TextField>("txt");
 
-        int scale = gConfig.inning + 1;
-        nTF.text = scale.ToString();
+        nTF.text = (gConfig.inning + 1).ToString();
 
-        aa.x = Screen.width / 2f / biY;
-        aa.y = Screen.height * 0.35f / biY;
+        innMC.x = Screen.width / 2f / biY;
+        innMC.y = Screen.height * 0.35f / biY;
 
-        mg.addChild(aa);
-        StartCoroutine(removeMC(aa, 3.0f));
+        mg.addChild(innMC);
+        StartCoroutine(removeMC(innMC, 3.0f));
     }
     public virtual void displayResult(string flag)
     {
@@ -1385,7 +1376,6 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 
     public virtual void backBtPress()
     {
-        ;
     }
 
     public virtual void btPress(MovieClip tMC, int id)
@@ -1450,7 +1440,7 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
             StartCoroutine("waitAndStart", 1f);
 
             // The pitcher's ready animation plays once while waitAndStart waits one second.
-            main.myPitcher.animation.wrapMode = UnityEngine.WrapMode.Once;
+            main.myPitcher.animation.wrapMode = WrapMode.Once;
             main.myPitcher.animation.Play("ready");
         }
     }
@@ -1496,9 +1486,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
         {
             tMC.removeEventListener("ENTER_FRAME", _onGoldAni);
 
-            int num = (int)tMC.userData;
             // Coin number 4 is the last one co_makeGold makes, so its end starts the next step.
-            if (num == 4)
+            if ((int)tMC.userData == 4)
             {
                 StartCoroutine("waitAndStart", 0.1f);
             }
@@ -1555,9 +1544,9 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
     public virtual void dspCash(int num)
     {
         MovieClip top = pInfo.getChildByName<MovieClip>("top");
-        MovieClip goldBox = top.getChildByName<MovieClip>("cashBox");
-        TextField goldTxt = goldBox.getChildByName<TextField>("txt");
-        goldTxt.text = (string.Format("{0:#,###0}", num));
+        MovieClip cashBox = top.getChildByName<MovieClip>("cashBox");
+        TextField cashTxt = cashBox.getChildByName<TextField>("txt");
+        cashTxt.text = (string.Format("{0:#,###0}", num));
     }
 
     private void myResClick(int id)
