@@ -151,17 +151,17 @@ public class Csubi : MonoBehaviour
     /// </summary>
     public void setTar(Vector3 _tarPos, float dTime)
     {
-        float ty = 30f;
+        float offsetX = 30f;
 
         if (_tarPos.x < 0)
         {
-            ty = 30f;
+            offsetX = 30f;
         }
         else
         {
-            ty = -30;
+            offsetX = -30;
         }
-        Vector3 tPos = new Vector3(_tarPos.x + ty, 0, _tarPos.z - 5f);
+        Vector3 tPos = new Vector3(_tarPos.x + offsetX, 0, _tarPos.z - 5f);
         Vector3 dirV = tPos - _tarPos;
         dirV.Normalize();
 
@@ -185,7 +185,7 @@ public class Csubi : MonoBehaviour
         float dis = Vector3.Distance(main.bulletObj.position, transform.position);
         if (dis < 50f)
         {
-            step = 6;
+            step = CgameConstant.SUBI_STEP_FINALSTOP;
         }
         else
         {
@@ -232,7 +232,7 @@ public class Csubi : MonoBehaviour
         }
 
         //타구...
-        else if (step == 6)
+        else if (step == CgameConstant.SUBI_STEP_FINALSTOP)
         {
             if (main.bulletObj != null)
             {
@@ -305,7 +305,7 @@ public class Csubi : MonoBehaviour
             catchCheck();
         }
 
-        else if (step == 8)
+        else if (step == CgameConstant.SUBI_STEP_HIT)
         {
             if (main.bulletObj == null)
                 return;
@@ -572,10 +572,10 @@ public class Csubi : MonoBehaviour
                 float rSpeed = (dist - 3.5f) / 0.7f;
                 if (rSpeed > speed && rSpeed < speed * 1.5f)
                 {
-                    float uSpeed = 0.5f;
+                    float uTime = 0.5f;
                     // Predicts the ball height with a fixed 0.5 s term for gravity rather than
                     // dTime. The dive goes ahead only if that height is below 3.
-                    float dh = bPos.y + main.bulletObj.rigidbody.velocity.y * dTime - 4.9f * uSpeed * uSpeed;
+                    float dh = bPos.y + main.bulletObj.rigidbody.velocity.y * dTime - 4.9f * uTime * uTime;
                     if (dh < 3f)
                     {
                         resSpeed = rSpeed;
@@ -874,13 +874,13 @@ public class Csubi : MonoBehaviour
         // Distance along the path to the foot of the perpendicular from the fielder. dirV is
         // divided by its magnitude here but not in lineNPoint, so dirV is expected to be unit
         // length.
-        float ddd = Vector3.Dot(myPos - stP, dirV) / dirV.magnitude;
+        float footDis = Vector3.Dot(myPos - stP, dirV) / dirV.magnitude;
         float length = V * arvTime;
 
         Vector3 lineNPoint = stP + dirV * length;
         lineNPoint.y = 0f;
 
-        Vector3 dPoint = stP + dirV * ddd;
+        Vector3 dPoint = stP + dirV * footDis;
 
         // Distance to the landing point, minus the sideways reach, and never below zero.
         float dDis = (lineNPoint - myPos).magnitude - xSubiDis;
@@ -1016,7 +1016,7 @@ public class Csubi : MonoBehaviour
 
         }
         Debug.DrawRay(myPos, tarPos - myPos, Color.red, 10f);
-        step = 8;
+        step = CgameConstant.SUBI_STEP_HIT;
     }
 
 
@@ -1244,8 +1244,7 @@ public class Csubi : MonoBehaviour
                     }
                     else
                     {
-                        Csubi cs1 = main.subiArr[3] as Csubi;
-                        baseMan = cs1;
+                        baseMan = main.subiArr[3] as Csubi;
                     }
                 }
                 else if (targetRu == 0)
@@ -1276,8 +1275,7 @@ public class Csubi : MonoBehaviour
                 }
                 else
                 {
-                    Csubi cs = main.subiArr[targetRu] as Csubi;
-                    baseMan = cs;
+                    baseMan = main.subiArr[targetRu] as Csubi;
                 }
                 StartCoroutine("BallToBase", throwInterval);
             }
