@@ -1221,13 +1221,13 @@ public class Cinfo : MonoBehaviour {
 		
 		bool specialRank=false;
 		// gameResult[0]==4 makes the enemy team be computed and the result be recorded before the
-		// result array is cleared; 1 flags a case where the rate prompt may be offered.
+		// result array is cleared; a win flags a case where the rate prompt may be offered.
 		if(gConfig.gameResult[0]==4) {
 			calEnemyTeam();
-			gConfig.setResult(2,0);
+			gConfig.setResult(CgameConstant.GAME_RES_LOSTING,0);
 			initMyLeagueTeam();
 		}
-		else if(gConfig.gameResult[0]==1){
+		else if(gConfig.gameResult[0]==CgameConstant.GAME_RES_WINNING){
 			specialRank=true;
 		}
 		
@@ -1876,10 +1876,10 @@ public class Cinfo : MonoBehaviour {
 		int[] tArr=gConfig.gameResArr;
 		
 		for(int i=0;i<tArr.Length;i++) {
-			if(tArr[i]==1) {
+			if(tArr[i]==CgameConstant.GAME_RES_WINNING) {
 				temp[0]++;
 			}
-			else if(tArr[i]==2) {
+			else if(tArr[i]==CgameConstant.GAME_RES_LOSTING) {
 				temp[1]++;
 			}
 		}

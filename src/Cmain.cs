@@ -951,7 +951,7 @@ public class Cmain : MonoBehaviour {
         
         StartCoroutine("catchCheck",elv);
         // Only these two modes have a computer batter, so the other modes never swing or hit.
-        if(gConfig.gameMode==CgameConstant.MODE_COUNTER||gConfig.gameMode==5)
+        if(gConfig.gameMode==CgameConstant.MODE_COUNTER||gConfig.gameMode==(int)eGameMode.GM_PROGRESS)
         {
             StartCoroutine("swingBat",strikeTime);
             //히팅 체크,,

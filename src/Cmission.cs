@@ -49,7 +49,7 @@ public class Cmission
 	/// </summary>
 	public bool chkMission(){
 
-		if(main.gConfig.gameMode == 4 || main.gConfig.gameMode == 5 ){
+		if(main.gConfig.gameMode == CgameConstant.MODE_COUNTER || main.gConfig.gameMode == (int)eGameMode.GM_PROGRESS ){
 			if(main.mainStats == 150 && m_missionNum != 0)return false;
 
 			if(m_missionNum == 0){

@@ -159,7 +159,7 @@ public class Cmode_1 : Cmain {
 				mPop.closePop();
 				gameUI.removeFinger();								
 				gConfig.isTutorial = 1;
-				gConfig.gameMode = 4;
+				gConfig.gameMode = CgameConstant.MODE_COUNTER;
 				sceneController.state = 4;
 				sceneController.endTuto();
 			};
@@ -172,7 +172,7 @@ public class Cmode_1 : Cmain {
 	public override void onCancel(){
 		gameUI.removeFinger();								
 		gConfig.isTutorial = 1;
-		gConfig.gameMode = 4;
+		gConfig.gameMode = CgameConstant.MODE_COUNTER;
 		sceneController.state = 4;
 		sceneController.endTuto();		
 	}

@@ -334,17 +334,16 @@ public class Cplayer : MonoBehaviour {
 		if (tarRu == 3) {
 			bool jogg = false;
 			// A game-over result decides whether a runner who scored jogs as a winner. For
-			// mainStats 150 it checks for a home result of 1; otherwise it checks for 2.
+			// mainStats 150 it checks for a home win; otherwise it checks for a home loss.
 			if(main.isClosed){
 				//경기 종료상태
-				int[] result = main.gConfig.gameResult;
-				int homeRes = result[0];
+				int homeRes = main.gConfig.gameResult[0];
 				if(main.mainStats == 150){
-					if(homeRes == 1){
+					if(homeRes == CgameConstant.GAME_RES_WINNING){
 						jogg = true;
 					}
 				}else{
-					if(homeRes == 2){
+					if(homeRes == CgameConstant.GAME_RES_LOSTING){
 						jogg = true;
 					}
 				}
@@ -392,7 +391,7 @@ public class Cplayer : MonoBehaviour {
 
 			for (int i=0; i<main.subiArr.Count; i++) {
 				Csubi temp = main.subiArr [i] as Csubi;
-				if (temp.step == 8 || temp.step == 6) {
+				if (temp.step == CgameConstant.SUBI_STEP_HIT || temp.step == CgameConstant.SUBI_STEP_FINALSTOP) {
 					float d1 = Vector3.Distance(nBallPos, nBallPosA);
 					float d2 = Vector3.Distance(temp.tarPos, nBallPosA);
 					Vector3 t3 = nBallPosA + (main.ballDirection * 200);

@@ -344,7 +344,7 @@ public class CsceneController : MonoBehaviour {
 			gData.gameMode = 2;
 			gameScene.GetComponent<Cmode_2>().enabled = true;
 
-		}else if( mod == 4){
+		}else if( mod == CgameConstant.MODE_COUNTER){
 			state = 2;
 			Debug.Log("gData.firstPlay : "+gData.firstPlay);
 			// Intro music starts only on a first play. Otherwise the music currently playing
@@ -380,9 +380,9 @@ public class CsceneController : MonoBehaviour {
 			gameScene.GetComponent<Cmode_1>().enabled = true;
 		}else if( gData.gameMode == 2 ){
 			gameScene.GetComponent<Cmode_2>().enabled = true;
-		}else if( gData.gameMode == 4 ){
+		}else if( gData.gameMode == CgameConstant.MODE_COUNTER ){
 			gameScene.GetComponent<Cmode_4>().enabled = true;
-		}else if( gData.gameMode == 5 ){
+		}else if( gData.gameMode == (int)eGameMode.GM_PROGRESS ){
 			gameScene.GetComponent<Cmode_5>().enabled = true;
 		}
 
@@ -394,7 +394,7 @@ public class CsceneController : MonoBehaviour {
 
 		// Team selection runs in mode 4 on a freshly instantiated game scene.
 		state = 4;
-		gData.gameMode = 4;
+		gData.gameMode = CgameConstant.MODE_COUNTER;
 		StartCoroutine("nextFrameRun");
 		audio.Stop();
 		playLoop(s_main);
@@ -412,7 +412,7 @@ public class CsceneController : MonoBehaviour {
 			gData.gameMode = 1;
 		}else{
 			state = 4;
-			gData.gameMode = 4;
+			gData.gameMode = CgameConstant.MODE_COUNTER;
 		}
 		StartCoroutine("nextFrameRun");
 		audio.Stop();

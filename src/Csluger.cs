@@ -308,7 +308,7 @@ public class Csluger : MonoBehaviour {
 	{
 		main.gameUI.removeFinger();
 		gConfig.isAttTuto = 1;
-		gConfig.gameMode = 4;
+		gConfig.gameMode = CgameConstant.MODE_COUNTER;
 		isFireBat = false;
 		main.loadSluger();
 		slugStart();

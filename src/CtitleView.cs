@@ -121,7 +121,7 @@ public class CtitleView : MovieClipOverlayCameraBehaviour {
 		if (id == -2) {
 
 		} else if (id == 0) {
-			gData.gameMode = 4;
+			gData.gameMode = CgameConstant.MODE_COUNTER;
 			StartCoroutine ("closeScreen", 0.4f);
 		} else if (id == 1) {
 			gData.gameMode = 6;
