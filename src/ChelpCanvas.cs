@@ -38,15 +38,15 @@ public class ChelpCanvas : MonoBehaviour {
         // and 11 for the title.
         int cct = 0;
         for(int i = 0; i < 3; i++) {
-            helpPage2Text[i].text = System.Convert.ToString(tstr[cct]);
+            helpPage2Text[i].text = tstr[cct];
             cct++;
         }
         for(int i = 0; i < 2; i++) {
-            helpPage3Text[i].text = System.Convert.ToString(tstr[cct]);
+            helpPage3Text[i].text = tstr[cct];
             cct++;
         }
         for(int i = 0; i < 6; i++) {
-            helpPage4Text[i].text = System.Convert.ToString(tstr[cct]);
+            helpPage4Text[i].text = tstr[cct];
             cct++;
         }
         

@@ -2072,19 +2072,19 @@ public class Cinfo : MonoBehaviour {
 		int lang=gConfig.getLang();
 		string gText=string.Empty;
 		if(lang==2){
-			gText=((int)gConfig.gameNums[titleIdx]).ToString()+" 전 "+((int)winGames).ToString()+" 승제";
+			gText=gConfig.gameNums[titleIdx].ToString()+" 전 "+winGames.ToString()+" 승제";
 		}
 		else if(lang==3){
-			gText=((int)winGames).ToString()+" ゲームに勝つください";
+			gText=winGames.ToString()+" ゲームに勝つください";
 		}
 		else if(lang==4){
-			gText="贏了 "+((int)winGames).ToString()+" 場";
+			gText="贏了 "+winGames.ToString()+" 場";
 		}
 		else if(lang==5){
-			gText="Gana "+ ((int)winGames).ToString()+" juegos";
+			gText="Gana "+ winGames.ToString()+" juegos";
 		}
 		else{
-			gText="Win "+ ((int)winGames).ToString()+" games";
+			gText="Win "+ winGames.ToString()+" games";
 		}
 		
 		match.setGames(gText);

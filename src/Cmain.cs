@@ -441,15 +441,15 @@ public class Cmain : MonoBehaviour {
         modeInditData();
         bulletObj=null;
         
-        ikCatcher=(myShoulderRotate)mContainer.ikCatcher.GetComponent<myShoulderRotate>();
+        ikCatcher=mContainer.ikCatcher.GetComponent<myShoulderRotate>();
         ikCatcher.initCatcher(this);
         
         ikCatcher.changeUniform(gConfig.curUniform);
         ikCatcher.changeFace(1);
-        IK ik=(IK)mContainer.ikCatcher.GetComponent<IK>();
+        IK ik=mContainer.ikCatcher.GetComponent<IK>();
         ik.main=this;
         initSubi();
-        aniCatcher=(Ccatcher)mContainer.aniCatcher.GetComponent<Ccatcher>();
+        aniCatcher=mContainer.aniCatcher.GetComponent<Ccatcher>();
         aniCatcher.main=this;
         aniCatcher.changeUniform(gConfig.curUniform);
         aniCatcher.changeFace(1);
@@ -585,7 +585,7 @@ public class Cmain : MonoBehaviour {
             int[] lvl=gConfig.leagueLevel;
             subiSetSpeed(4+lvl[0]*0.3f+lvl[1]*0.1f,2.5f+lvl[0]*0.2f+lvl[1]*0.05f,0.35f-lvl[0]*0.07f);
         }
-        Texture2D ut=(Texture2D)Resources.Load<Texture2D>("uniform/uni_"+uni);
+        Texture2D ut=Resources.Load<Texture2D>("uniform/uni_"+uni);
         Csubi subi=(Csubi)subiArr[0];
         subi.changeUniformByTexture(ut);
         myPitcher.changeUniformByTexture(ut);
@@ -594,7 +594,7 @@ public class Cmain : MonoBehaviour {
     }
     public void initSubi()
     {
-        Texture2D subiUni=(Texture2D)Resources.Load<Texture2D>("uniform/uni_"+gConfig.curUniform);
+        Texture2D subiUni=Resources.Load<Texture2D>("uniform/uni_"+gConfig.curUniform);
         // locas holds seven fielder spots; the first four get a 34 range, the outfield 60.
         for (int i= 0 ; i < locas.Length/3; i ++)
         {
@@ -1466,7 +1466,7 @@ public class Cmain : MonoBehaviour {
         for(int i=0;i<subiArr.Count;i++)
         {
             Csubi cs=(Csubi)subiArr[i];
-            ((Transform)cs.transform).gameObject.SetActive(true);
+            cs.transform.gameObject.SetActive(true);
             cs.transform.LookAt(bulletObj);
             cs.ballOn(false);
             cs.chkSubi2(shoot_Pos,ballDirection,ballS,arvTime,shoot_pow,HT);
@@ -1604,7 +1604,7 @@ public class Cmain : MonoBehaviour {
         for(int i=0;i<subiArr.Count;i++)
         {
             Csubi cs=(Csubi)subiArr[i];
-            ((Transform)cs.transform).gameObject.SetActive(true);
+            cs.transform.gameObject.SetActive(true);
             cs.transform.LookAt(bulletObj);
             cs.ballOn(false);
             cs.chkSubi2(shoot_Pos,ballDirection,ballS,ballTotalTime,shoot_pow,jumpTime);
@@ -2514,7 +2514,7 @@ public class Cmain : MonoBehaviour {
         gConfig.strikeCnt++;
         greenBox.gameObject.SetActive(true);
         
-        CtargetMC mg=(CtargetMC)greenBox.GetComponent<CtargetMC>();
+        CtargetMC mg=greenBox.GetComponent<CtargetMC>();
         mg.step=2;
         if(gConfig.strikeCnt>2)
         {
@@ -2873,7 +2873,7 @@ public class Cmain : MonoBehaviour {
         if(res || swing)
         {
             crfr.playAni("strike",1);
-            CtargetMC mg=(CtargetMC)greenBox.GetComponent<CtargetMC>();
+            CtargetMC mg=greenBox.GetComponent<CtargetMC>();
             mg.twincle();
             Vector3 tp=gConfig.oriPos;
             
@@ -3236,7 +3236,7 @@ public class Cmain : MonoBehaviour {
     public virtual void hitReferee(Vector3 cSpeed)
     {
         mContainer.referee.gameObject.SetActive(false);
-        Transform pfr=(Transform)Instantiate(mContainer.pfReferee) as Transform ;
+        Transform pfr=(Transform)Instantiate(mContainer.pfReferee);
         pfr.position=mContainer.referee.position;
         CdieReferee cdr=(CdieReferee)pfr.GetComponent("CdieReferee");
         cdr.hitHead(cSpeed);
@@ -3802,7 +3802,7 @@ public class Cmain : MonoBehaviour {
         greenBox =(Transform)Instantiate(mContainer.greenBox_pf);
         greenBox.position=new Vector3(gConfig.oriPos.x,gConfig.oriPos.y,gConfig.oriPos.z-0.7f);
         greenBox.parent=this.transform;
-        CtargetMC mg=(CtargetMC)greenBox.GetComponent<CtargetMC>();
+        CtargetMC mg=greenBox.GetComponent<CtargetMC>();
         mg.makeGreen(greenBoxScale);
         gConfig.tarPos=gConfig.oriPos;
         // In the counter mode the target is hidden after 1 s in leagues 2 and 3, and from the
@@ -3874,7 +3874,7 @@ public class Cmain : MonoBehaviour {
         frontBall=(Transform)Instantiate(mContainer.myBall,ppp,Quaternion.identity);
         frontBall.parent=this.transform;
         bulletArr.Add(frontBall);
-        Cball cb=(Cball)frontBall.GetComponent<Cball>();
+        Cball cb=frontBall.GetComponent<Cball>();
         cb.enabled=false;
         frontBall.rigidbody.velocity=new Vector3(0,6.1f,0);
         CuiBall uib=(CuiBall)frontBall.GetComponent("CuiBall");
@@ -4347,7 +4347,7 @@ public class Cmain : MonoBehaviour {
         gameUI.clearResult();
         gameUI.clear();
 		
-        Canvas rc=(Canvas)Instantiate(mContainer.resCanvas) as Canvas;
+        Canvas rc=Instantiate(mContainer.resCanvas) as Canvas;
         CresCanvas mResCanvas=rc.GetComponent<CresCanvas>();
         mResCanvas.main=this;
         mResCanvas.setTitel(gConfig.gameLanguage.result[cha]);
@@ -4438,7 +4438,7 @@ public class Cmain : MonoBehaviour {
 
     public virtual void makeMissionPop(int type)
     {
-        Canvas mc=(Canvas)Instantiate(mContainer.missionCanvas) as Canvas;
+        Canvas mc=Instantiate(mContainer.missionCanvas) as Canvas;
         myMission=mc.GetComponent<CmissionCanvas>();
         string str=string.Empty;
         if(type==0||type==2)
@@ -4468,7 +4468,7 @@ public class Cmain : MonoBehaviour {
     {
         gameUI.enableTouch=false;
         gameUI.enableMouse=false;
-        Canvas mc=(Canvas)Instantiate(mContainer.pauseCanvas) as Canvas;
+        Canvas mc=Instantiate(mContainer.pauseCanvas) as Canvas;
         CpopCanvas mPop=mc.GetComponent<CpopCanvas>();
         mPop.changBtnImg(gConfig.soundEffect);
         mPop.setTitle("PAUSE");

@@ -12,8 +12,8 @@ public class Cmap : PumpkinBehaviour
 	void Start()
 	{
 		MovieClipBehaviour mcb = this.gameObject.GetComponent<MovieClipBehaviour>();
-		this.root = (MovieClip) mcb.movieClip;
-		this.indi = (MovieClip) root.getChildByName<MovieClip>("indi");
+		this.root = mcb.movieClip;
+		this.indi = root.getChildByName<MovieClip>("indi");
 		// Marker stays hidden until moveIndi first shows a spot.
 		this.indi.visible = false;
 	}

@@ -81,7 +81,7 @@ public class Cmode_6 : Cmain {
 		pitcher.position = Vector3.zero;	
 		pitcher.parent = transform;
 		
-		myPitcher = (Csubi)((Transform)pitcher).GetComponent("Csubi");
+		myPitcher = (Csubi)pitcher.GetComponent("Csubi");
 		myPitcher.main = this;
 
 		myPitcher.initPitcher ();

@@ -168,7 +168,7 @@ public class CsceneController : MonoBehaviour {
 	public void buyAndUp(int num, int kind){
 		GameObject tInfo = GameObject.FindGameObjectWithTag("info");
 		if (tInfo != null) {
-			Cinfo iUI = (Cinfo)tInfo.GetComponent<Cinfo>();
+			Cinfo iUI = tInfo.GetComponent<Cinfo>();
 			iUI.chgGoldBall(num, kind);
 		} else {
 			if(kind == 1){
@@ -244,9 +244,9 @@ public class CsceneController : MonoBehaviour {
 	public void clearCanvas(){
 		// Removes every object tagged "pop", so any open pop-ups are closed before a new screen or
 		// result pop-up appears.
-		GameObject[] tBanner = GameObject.FindGameObjectsWithTag("pop");
-		for( int n = 0; n < tBanner.Length; n++){
-			Destroy(tBanner[n]);
+		GameObject[] tPops = GameObject.FindGameObjectsWithTag("pop");
+		for( int n = 0; n < tPops.Length; n++){
+			Destroy(tPops[n]);
 		}
 	}
 	/// <summary>
@@ -429,7 +429,7 @@ public class CsceneController : MonoBehaviour {
 			Destroy(gameScene.gameObject);
 		} else if (state == 2) {
 			// The info UI is cleared through Cinfo before its object is destroyed.
-			Cinfo infO = (Cinfo)infoScene.GetComponent<Cinfo>();
+			Cinfo infO = infoScene.GetComponent<Cinfo>();
 			infO.UIClear();
 			Destroy (infoScene.gameObject);
 		}
@@ -624,8 +624,8 @@ public class CsceneController : MonoBehaviour {
 				Debug.Log("cancel info");
 				gotoTitle();
 			}else if(state == 3){
-				CspinMode mutant = (CspinMode)mini.GetComponent<CspinMode>();
-				mutant.backBtPress();
+				CspinMode mInfo = mini.GetComponent<CspinMode>();
+				mInfo.backBtPress();
 			}else if(state == 4){
 				Cmode_4 _CgameScript = gameScene.GetComponent<Cmode_4>();
 				_CgameScript.onCancel();
@@ -675,7 +675,7 @@ public class CsceneController : MonoBehaviour {
 	/// </summary>
 	public CpopCanvas makePop(int _type){
 		Canvas pop = Instantiate (popCanvas[_type]) as Canvas;
-		CpopCanvas cScript = (CpopCanvas)pop.GetComponent<CpopCanvas>();
+		CpopCanvas cScript = pop.GetComponent<CpopCanvas>();
 		cScript.mType = _type;
 		return cScript;
 	}

@@ -11,7 +11,7 @@ public abstract class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 				instance = FindObjectOfType(typeof(T)) as T;
 				if(instance == null) {
 					Debug.Log("Nothing" + typeof(T).ToString());
-					return (T)null;
+					return null;
 				}
 			}
 			return instance;
