@@ -375,8 +375,8 @@ public class Cmain : MonoBehaviour {
     /// </summary>
     public void setPaxec()
     {
-        Vector3 tp=UnityEngine.Camera.main.WorldToScreenPoint(cenPos);
-        Vector3 fp=UnityEngine.Camera.main.WorldToScreenPoint(frontPos);
+        Vector3 tp=Camera.main.WorldToScreenPoint(cenPos);
+        Vector3 fp=Camera.main.WorldToScreenPoint(frontPos);
         sBallPos=new Vector2(fp.x,fp.y);
         paxec=tp.y-fp.y;
     }
@@ -913,8 +913,8 @@ public class Cmain : MonoBehaviour {
 
         // Height comes from swipe length over time in paxec units, divided by 25 and clamped to
         // 0..2, so quick long swipes aim higher.
-        float hhh=pDis/di;
-        tp.y=(hhh)/25;
+        float swipeSpeed=pDis/di;
+        tp.y=(swipeSpeed)/25;
         tp.y=Mathf.Clamp(tp.y,0,2);
         
         Vector3 velocity = getShotVelocityAtoB(frontPos, tp, elv);
@@ -1297,9 +1297,9 @@ public class Cmain : MonoBehaviour {
                     hPower=Mathf.Clamp(hPower,30f,60f);
                     
                     float[] mm=getMinMax(hPower);
-                    float max=mm[0];
-                    float min=mm[1];
-                    yDeg=Random.Range(max,min);
+                    float min=mm[0];
+                    float max=mm[1];
+                    yDeg=Random.Range(min,max);
                     hitBall(hPower,xDeg,yDeg);
                 }
             }
@@ -2752,7 +2752,7 @@ public class Cmain : MonoBehaviour {
         gameUI.dspKKK(0,false);
         gameUI.dspCombo(0);
         gameUI.setItemBT(2);
-        mSluger=base.GetComponent<Csluger>();
+        mSluger=GetComponent<Csluger>();
         mSluger.enabled=true;
         mSluger.main=this;
         mSluger.sMode=1;
@@ -3047,13 +3047,13 @@ public class Cmain : MonoBehaviour {
                 gameUI.displayResult("wild");
                 wildPitch=true;
                     
-                bool ppp=false;
+                bool hasRunner=false;
                 for(int m=0;m<3;m++)
                 {
                     
                     if(gConfig.baseArr[m]==1)
                     {
-                        ppp=true;
+                        hasRunner=true;
                         makeZuza(m);
                     }
                     
@@ -3068,11 +3068,11 @@ public class Cmain : MonoBehaviour {
                 pitcher.gameObject.SetActive(true);
                 myPitcher.tarPos=getRuPos(3);
                 myPitcher.step=7;
-                if(ppp)
+                if(hasRunner)
                 {
-                    Cplayer czcc=(Cplayer)hitter.GetComponent("Cplayer");
-                    czcc.playAni2("wild_2", 1);
-                    czcc.shadow(false);
+                    Cplayer taza=(Cplayer)hitter.GetComponent("Cplayer");
+                    taza.playAni2("wild_2", 1);
+                    taza.shadow(false);
                     ikCatcher.gameObject.SetActive(false);
                     aniCatcher.transform.position=ikCatcher.transform.position;
                     aniCatcher.gameObject.SetActive(true);
@@ -3651,10 +3651,10 @@ public class Cmain : MonoBehaviour {
         {
             gameUI.setWarning(false);
             hitter =(Transform)Instantiate(mContainer.zuza_pf,new Vector3(10.14f,0,45),quat);
-            int iii=Random.Range(0,2);
-            if(iii==0)
+            int sndNum=Random.Range(0,2);
+            if(sndNum==0)
                 mSndManager.playSnd(mSndManager.s_player);
-            else if(iii==1)
+            else if(sndNum==1)
                 mSndManager.playSnd(mSndManager.s_player3);
         }
         hitter.parent=this.transform;
@@ -3662,13 +3662,11 @@ public class Cmain : MonoBehaviour {
         cpr.initTaza();
         cpr.main=this;
         cpr.changeUniform(gConfig.enemyID);
-        int scl=Random.Range(0,14);
-        cpr.changeFace(scl);
+        cpr.changeFace(Random.Range(0,14));
         if(sluger)
             cpr.changeBody(1);
         cpr.changeBat(gConfig.curLeague);
-        int rr=Random.Range(0,100);
-        if(rr<30)
+        if(Random.Range(0,100)<30)
         {
             cpr.setRight(false);
         }
@@ -3725,8 +3723,7 @@ public class Cmain : MonoBehaviour {
         float gab2=1.6f*maxWid/3;
         float min=0;
         float max=0;
-        bool lp=cpr.isRight;
-        if(lp)
+        if(cpr.isRight)
         {
             min=-1.0f*gab;
             max=gab2;
@@ -3744,8 +3741,7 @@ public class Cmain : MonoBehaviour {
         float gab2=1.4f;
         float min=0;
         float max=0;
-        bool lp=cpr.isRight;
-        if(lp)
+        if(cpr.isRight)
         {
             min=-1.0f*gab;
             max=gab2;
@@ -3868,10 +3864,10 @@ public class Cmain : MonoBehaviour {
         
         randomBallmake();
         
-        Vector3 ppp=myCam.transform.position;
-        ppp.z=0;
-        ppp.y=1;
-        frontBall=(Transform)Instantiate(mContainer.myBall,ppp,Quaternion.identity);
+        Vector3 ballPos=myCam.transform.position;
+        ballPos.z=0;
+        ballPos.y=1;
+        frontBall=(Transform)Instantiate(mContainer.myBall,ballPos,Quaternion.identity);
         frontBall.parent=this.transform;
         bulletArr.Add(frontBall);
         Cball cb=frontBall.GetComponent<Cball>();
