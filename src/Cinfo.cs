@@ -299,6 +299,8 @@ public class Cinfo : MonoBehaviour {
 		if(gConfig.plaformNum==2) return;
 		if(gConfig.isRate==0 && gConfig.chkRate){
 			Debug.Log("makeRate");
+			// chkRate is reset here and set again by every result popup, so the prompt is offered
+			// at most once per result.
 		    gConfig.chkRate=false;
 			CpopCanvas mPop=sceneController.makePop(4);
 			mPop.setTitle(gConfig.gameLanguage.rate[0]);
@@ -311,6 +313,8 @@ public class Cinfo : MonoBehaviour {
 				}
 				else{ // Rate
 
+					// The rating reward is granted as soon as the store page opens; isRate stops
+					// the prompt from reappearing.
 					Application.OpenURL("market://details?id=com.mibemex.bbkfree");
 					gConfig.isRate=1;
 					chgGoldBall(30000,1);
@@ -1379,15 +1383,11 @@ public class Cinfo : MonoBehaviour {
 		string[] sText=new string[8];
 		int[] stats=gConfig.stats;
 		sText[0]=stats[1].ToString();
+		sText[1]=stats[5].ToString();
 		// ERA is earned runs * 9 / innings, with stats[3] counted in outs, truncated to 2
 		// decimals. 4 runs over 27 outs gives 4.00, shown as "4".
-		sText[1]=stats[5].ToString();
 		string eraStr="0.00";
-		// The rating reward is granted as soon as the store page opens; isRate stops the prompt
-		// from reappearing.
 		if(stats[2]!=0){
-			// chkRate is reset here and set again by every result popup, so the prompt is offered
-			// at most once per result.
 			float ip=stats[3]/3.0f;
 			if(ip!=0){
 				float eraVal=1.0f*stats[2]*(9.0f/ip);
@@ -2297,9 +2297,9 @@ public class Cinfo : MonoBehaviour {
 				// oldTime is moved back by the leftover seconds so partial progress toward the
 				// next point is kept. With ballTime 300 and 700 s elapsed, 2 points are added and
 				// oldTime becomes now minus 100 s.
-				double v2=difTime%gConfig.ballTime;
+				double leftSec=difTime%gConfig.ballTime;
 				
-				gConfig.oldTime=System.DateTime.Now.Subtract(System.TimeSpan.FromSeconds(v2));
+				gConfig.oldTime=System.DateTime.Now.Subtract(System.TimeSpan.FromSeconds(leftSec));
 				gConfig.stamina=temp;
 			}
 		}
