@@ -28,7 +28,7 @@ public class CbatCanvas : MonoBehaviour {
 	public void dspGauge(float num){
 		gauge.fillAmount = num;
 		// One third of the gauge or less shows red, anything above shows green.
-		if (num <= 0.33333334f) {
+		if (num <= 1f / 3f) {
 			gauge.color = new Color(1.0f,0.15f,0.0f,1.0f);
 		} else {
 			gauge.color = new Color(0.16f,1.0f,0.0f,1.0f);

@@ -76,9 +76,9 @@ public class Ccatcher : MonoBehaviour {
 			// Within 2 units the ball counts as fielded; only near base 3 does the catcher pick it
 			// up and run, otherwise he stops and faces base 3.
 			if( disWithBall < 2f){
-				float distWithPitcher = Vector3.Distance( transform.position, main.getRuPos(3));
+				float distWithHome = Vector3.Distance( transform.position, main.getRuPos(3));
 				
-				if( distWithPitcher < 10f){
+				if( distWithHome < 10f){
 					float offset = 0f;
 					// Runs 30 units sideways away from the centre line, toward whichever side he
 					// is already on.

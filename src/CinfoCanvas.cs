@@ -67,9 +67,9 @@ public class CinfoCanvas : MonoBehaviour
         seasonName.text = str;
     }
 
-    public void dspLevel(int tstr, float fNum)
+    public void dspLevel(int level, float fNum)
     {
-        infoLevelText.text = "Lv. " + tstr.ToString();
+        infoLevelText.text = "Lv. " + level.ToString();
         // Image clamps fillAmount to the 0–1 range, so values outside it show as an empty or full
         // bar.
         expGauge.fillAmount = fNum;

@@ -532,10 +532,10 @@ public class Cmini : MovieClipOverlayCameraBehaviour {
 		nameBoard.y = 2.3f;
 		
 		TextField myNameTF = nameBoard.getChildByName<TextField>("up");
-		TextField ourNameTF = nameBoard.getChildByName<TextField>("down");
+		TextField eNameTF = nameBoard.getChildByName<TextField>("down");
 		
 		myNameTF.text = myName;
-		ourNameTF.text = eName;
+		eNameTF.text = eName;
 		
 	}
 	

@@ -135,7 +135,7 @@ public class Cmode_6 : Cmain {
 		myPitcher.gameObject.SetActive (true);
 		
 		// The batting logic lives on CbatMode on this object; sMode 1 selects this challenge.
-		mSluger = base.GetComponent<CbatMode>();
+		mSluger = GetComponent<CbatMode>();
 		mSluger.enabled = true;
 		mSluger.main = this;
 		mSluger.sMode = 1;

@@ -65,7 +65,7 @@ public class Coupon : MonoBehaviour
                 receiveDataText.text = "SUCCESS!";
                 // Gold comes first and cash second, both parsed from their string form; for
                 // example, gold "500" and cash "20" give {500, 20}.
-                gConfig.gift_items = new int[2] { System.Convert.ToInt32(jsonData["gold"].ToString()), System.Convert.ToInt32(jsonData["cash"].ToString()) };
+                gConfig.gift_items = new int[2] { Convert.ToInt32(jsonData["gold"].ToString()), Convert.ToInt32(jsonData["cash"].ToString()) };
                 myPop.mPopClick(2); //success
 
             }

@@ -216,7 +216,7 @@ public class CresCanvas : MonoBehaviour {
 	//---------------------------------------------------------
 	private void dspLevelGauge()
 	{
-		gaugeTxt.text = gaugeTxt.text = string.Format("{0:#,###0}", curExp)+ " / " + string.Format("{0:#,###0}", fullExp);
+		gaugeTxt.text = string.Format("{0:#,###0}", curExp)+ " / " + string.Format("{0:#,###0}", fullExp);
 		// Zero progress empties the gauge; otherwise the fill is curExp / fullExp, so 250 / 1000
 		// gives 0.25.
 		if(curExp == 0) gauge.fillAmount = 0;

@@ -20,7 +20,7 @@ public class CtargetMC : PumpkinBehaviour {
 		step = 0;
 		theta = 0;
 
-		MovieClipBehaviour mcb = base.gameObject.GetComponent<MovieClipBehaviour>();
+		MovieClipBehaviour mcb = gameObject.GetComponent<MovieClipBehaviour>();
 		root = mcb.movieClip;
 
 		root.alpha = 0.9f;

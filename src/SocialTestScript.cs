@@ -57,15 +57,15 @@ public class SocialTestScript : MonoBehaviour {
 	/// </summary>
 	void Awake() {
 		languageVal = CgameData.instance.getLang()-1;
-		SA_Singleton<SPFacebook>.instance.addEventListener("facebook_inited", OnFacebookInit);
-		SA_Singleton<SPFacebook>.instance.addEventListener("authentication_succeeded", OnFacebookAuth);
-		SA_Singleton<SPFacebook>.instance.addEventListener("authentication_failed", OnPostFailed);
-		SA_Singleton<SPFacebook>.instance.addEventListener("user_data_failed_to_load", OnPostFailed);
-		SA_Singleton<SPFacebook>.instance.addEventListener("post_succeeded", OnPost_facebook);
-		SA_Singleton<SPFacebook>.instance.addEventListener("post_failed", OnPostFailed);
+		SPFacebook.instance.addEventListener("facebook_inited", OnFacebookInit);
+		SPFacebook.instance.addEventListener("authentication_succeeded", OnFacebookAuth);
+		SPFacebook.instance.addEventListener("authentication_failed", OnPostFailed);
+		SPFacebook.instance.addEventListener("user_data_failed_to_load", OnPostFailed);
+		SPFacebook.instance.addEventListener("post_succeeded", OnPost_facebook);
+		SPFacebook.instance.addEventListener("post_failed", OnPostFailed);
 		
 		
-		SA_Singleton<SPFacebook>.instance.Init();		
+		SPFacebook.instance.Init();		
 		
 		SPTwitter.instance.addEventListener("twitter_inited", OnTwittInit);
 		SPTwitter.instance.addEventListener("authentication_succeeded", OnTwittAuth);
@@ -82,12 +82,12 @@ public class SocialTestScript : MonoBehaviour {
 	/// running.
 	/// </summary>
 	public void removeListener(){
-		SA_Singleton<SPFacebook>.instance.removeEventListener("facebook_inited", OnFacebookInit);
-		SA_Singleton<SPFacebook>.instance.removeEventListener("authentication_succeeded", OnFacebookAuth);
-		SA_Singleton<SPFacebook>.instance.removeEventListener("authentication_failed", OnPostFailed);
-		SA_Singleton<SPFacebook>.instance.removeEventListener("user_data_failed_to_load", OnPostFailed);
-		SA_Singleton<SPFacebook>.instance.removeEventListener("post_succeeded", OnPost_facebook);
-		SA_Singleton<SPFacebook>.instance.removeEventListener("post_failed", OnPostFailed);
+		SPFacebook.instance.removeEventListener("facebook_inited", OnFacebookInit);
+		SPFacebook.instance.removeEventListener("authentication_succeeded", OnFacebookAuth);
+		SPFacebook.instance.removeEventListener("authentication_failed", OnPostFailed);
+		SPFacebook.instance.removeEventListener("user_data_failed_to_load", OnPostFailed);
+		SPFacebook.instance.removeEventListener("post_succeeded", OnPost_facebook);
+		SPFacebook.instance.removeEventListener("post_failed", OnPostFailed);
 		
 		SPTwitter.instance.removeEventListener("twitter_inited", OnTwittInit);
 		SPTwitter.instance.removeEventListener("authentication_succeeded", OnTwittAuth);
@@ -113,7 +113,7 @@ public class SocialTestScript : MonoBehaviour {
 	
 	
 	void OnFacebookInit() {
-		if(SA_Singleton<SPFacebook>.instance.IsLoggedIn) {
+		if(SPFacebook.instance.IsLoggedIn) {
 			OnFacebookAuth();
 		}
 	}
@@ -189,9 +189,9 @@ public class SocialTestScript : MonoBehaviour {
 	****************/
 	public void FacePost() {
 		if(!IsFacebookAuthed) {
-			SA_Singleton<SPFacebook>.instance.addEventListener("authentication_succeeded", onFacePost);
+			SPFacebook.instance.addEventListener("authentication_succeeded", onFacePost);
 			// Requests the publish_actions permission, which the feed post below relies on.
-			SA_Singleton<SPFacebook>.instance.Login("publish_actions");
+			SPFacebook.instance.Login("publish_actions");
 		} else {
 			BackgroundFeed();
 		}
@@ -199,7 +199,7 @@ public class SocialTestScript : MonoBehaviour {
 	
 	
 	void onFacePost() {
-		SA_Singleton<SPFacebook>.instance.removeEventListener("authentication_succeeded", onFacePost);
+		SPFacebook.instance.removeEventListener("authentication_succeeded", onFacePost);
 		BackgroundFeed();
 		
 		

@@ -61,7 +61,7 @@ public class WebviewManager : Singleton<WebviewManager>
         curActivity = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
 
         rewardAndroidClass = new AndroidJavaClass("com.mibemex.rewardmodule.RewardModuleActivity");
-        rewardAndroidClass.CallStatic("SetContext", new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"));
+        rewardAndroidClass.CallStatic("SetContext", new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"));
 
         // 설치된 패키지명 찾아오기
         bundleid = rewardAndroidClass.CallStatic<string>("getBundleId");
